@@ -534,7 +534,7 @@ public class BattleManager : MonoBehaviour {
 		UnitMinusStart = int.Parse(Resources.Load<TextAsset>("TextAsset/TrackLength").text.Split('\n')[GameSettings.Track].Split(',')[0]);
 		BarSby = int.Parse(Resources.Load<TextAsset>("TextAsset/TrackLength").text.Split('\n')[GameSettings.Track].Split(',')[1]);
 		BarBtl = int.Parse(Resources.Load<TextAsset>("TextAsset/TrackLength").text.Split('\n')[GameSettings.Track].Split(',')[2]);
-		if (GameSettings.Length == GameSettings.LengthEnum.normal) {
+		if (GameSettings.Length == GameSettings.LengthEnum.half) {
 			BarEnd = int.Parse(Resources.Load<TextAsset>("TextAsset/TrackLength").text.Split('\n')[GameSettings.Track].Split(',')[3]);
 			BarCnt = int.Parse(Resources.Load<TextAsset>("TextAsset/TrackLength").text.Split('\n')[GameSettings.Track].Split(',')[5]);
 		} else 	if (GameSettings.Length == GameSettings.LengthEnum.full) {
@@ -557,7 +557,7 @@ public class BattleManager : MonoBehaviour {
 		}
 
 		//load track name and composer name
-		if (GameSettings.Length == GameSettings.LengthEnum.normal) {
+		if (GameSettings.Length == GameSettings.LengthEnum.half) {
 			TrackInfo = TrackNames [GameSettings.Track] + " / " + ComposerNames [GameSettings.Track];
 		} else if (GameSettings.Length == GameSettings.LengthEnum.full) {
 			TrackInfo = TrackNames [GameSettings.Track] + " FULL / " + ComposerNames [GameSettings.Track];
@@ -585,7 +585,7 @@ public class BattleManager : MonoBehaviour {
 
 		//レベル設定に応じた初期レベル
 		for(int i=0; i < 2 ; i++){
-			if(GameSettings.LevelChange[i] == GameSettings.LevelChangeEnum.dynamic){
+			if(GameSettings.LevelChange[i] == GameSettings.LevelChangeEnum.auto){
 				Level[i] = 0;
 			}else if(GameSettings.LevelChange[i] == GameSettings.LevelChangeEnum.static0){
 				Level[i] = 0;
@@ -1110,10 +1110,10 @@ public class BattleManager : MonoBehaviour {
 	}
 		
 	void LevelUpdate(){
-		if (GameSettings.LevelChange [0] == GameSettings.LevelChangeEnum.dynamic) {
+		if (GameSettings.LevelChange [0] == GameSettings.LevelChangeEnum.auto) {
 			Level [0] = 0;
 		}
-		if (GameSettings.LevelChange [1] == GameSettings.LevelChangeEnum.dynamic) {
+		if (GameSettings.LevelChange [1] == GameSettings.LevelChangeEnum.auto) {
 			Level [1] = 0;
 		}
 
@@ -1158,7 +1158,7 @@ public class BattleManager : MonoBehaviour {
 					}
 				}
 
-				if (GameSettings.LevelChange [p % 2] == GameSettings.LevelChangeEnum.dynamic) {
+				if (GameSettings.LevelChange [p % 2] == GameSettings.LevelChangeEnum.auto) {
 					// The level moves up from 0 when the bar scored more than 12/20 of the turn
 					// maximum, moves to 2 at 19/20 or more, and drops back one step when the score
 					// falls below those marks. Only one step is taken per bar.

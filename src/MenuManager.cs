@@ -3063,7 +3063,7 @@ public class MenuManager : MonoBehaviour
 	/// </summary>
 	private void BeforeSave()
 	{
-		if (GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.NotBegined)
+		if (GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.None)
 		{
 			Item0p = 0;
 			Item0pChange = 8;

@@ -319,7 +319,6 @@ public class MenuObject : MonoBehaviour {
     "", // リーグファイト最終
     "", // リーグファイト結果
     "", // フリーファイト 対戦前
-    "", // フリーファイト 対戦中
     "ジュークボックス",
     "キャラギャラリー",
     "", // キャラギャラリー 正面画像
@@ -351,6 +350,11 @@ public class MenuObject : MonoBehaviour {
     "", // チュートリアル最初から
     "", // チュートリアル 取得不可
     "", // チュートリアル 取得不可
+    "", // チュートリアル 拒否
+    "", // チュートリアル 完了
+    "", // ツイート 確認
+    "", // ツイート 実行
+    "", // 予備
     "質問コーナー",
     "リーグファイト データ消去の確認",
     "", // リーグファイト 消去済み
@@ -412,7 +416,7 @@ public class MenuObject : MonoBehaviour {
         if (GameSettings.NewsReceived) str = " Network OK";
         // Only the two listed build types write the text. Any other build type leaves whatever
         // text the object had.
-        if (GameSettings.BuildType == GameSettings.BuildTypeEnum.Official)
+        if (GameSettings.BuildType == GameSettings.BuildTypeEnum.None)
         {
             Text.text = GameSettings.Version + " " + GameSettings.BuildTarget + str;
         }
@@ -2587,7 +2591,7 @@ public class MenuObject : MonoBehaviour {
             string[] siji = new string[] { };
             if (MenuManager.Page == MenuManager.PageEnum.Index)
             {
-                if (GameSettings.BuildType == GameSettings.BuildTypeEnum.Official)
+                if (GameSettings.BuildType == GameSettings.BuildTypeEnum.None)
                     siji = new string[] { "次々現れるAIキャラクターと対戦！\n全7戦を勝ち抜き最強を目指せ！", "キャラクター、トラック、ルールを自由に選んで対戦！\nプレイヤー同士での対戦もこちらから！", "リーグファイトをクリアしてギャラリーを解禁！\nキャラクターの技をじっくり鑑賞できる！", "リズムを身体で覚えて強くなろう！\n対戦時に流れるトラックをじっくり聞き込める！", "インターネット経由でどんどん増える小ネタ集！\nPFニュースのバックナンバーをまとめ読み！", "ゲーム全体の設定を変更！\n自分好みのPFに調整だ！" };
                 else if (GameSettings.BuildType == GameSettings.BuildTypeEnum.Trial)
                     siji = new string[] { "次々現れるAIキャラクターと対戦！\n全7戦を勝ち抜き最強を目指せ！\n(体験版では選択できません)", "キャラクター、トラック、ルールを自由に選んで対戦！\nプレイヤー同士での対戦もこちらから！", "リーグファイトをクリアしてギャラリーを解禁！\nキャラクターの技をじっくり鑑賞できる！\n(体験版では選択できません)", "リズムを身体で覚えて強くなろう！\n対戦時に流れるトラックをじっくり聞き込める！\n(体験版では選択できません)", "インターネット経由でどんどん増える小ネタ集！\nPFニュースのバックナンバーをまとめ読み！\n(体験版では選択できません)", "ゲーム全体の設定を変更！\n自分好みのPFに調整だ！" };
