@@ -85,6 +85,7 @@ public class BattleObject : MonoBehaviour {
 		if( Id == 2000 ) IconStart();
 		if( Id == 2060 || Id == 2061 ) LevelInfoStart();
 		if( Id == 0 || Id == 1 || Id == 10 || Id == 11 ) CharacterStart();
+		if( Id == 100 || Id == 101 || Id == 102 || Id == 103 || Id == 104 || Id == 105 || Id == 110 || Id == 111 || Id == 112 || Id == 113 || Id == 114 || Id == 115 ) CharacterBackStart();
 		if( Id == 30 ) LandscapeColorStart();
 		if( Id == 40 || Id == 41 ) LandscapeColorEdgeStart();
 		if( Id == 70 ) LandscapeLineStart();

@@ -78,8 +78,8 @@ sealed class GameSession : IDisposable
 		}
 	}
 
-	// The first boot with 1P's default keys, declining the tutorial: ends on the title.
-	public void ToTitle()
+	// The first boot with 1P's default keys, up to the tutorial offer.
+	public void ToTutorialOffer()
 	{
 		Start();
 		Reach(MenuManager.PageEnum.LoadNoFile);
@@ -87,10 +87,68 @@ sealed class GameSession : IDisposable
 		Reach(MenuManager.PageEnum.KeyConfigFinish1);
 		Press(KeyCode.Z);
 		Reach(MenuManager.PageEnum.TutorialConfirm);
+	}
+
+	// The first boot, declining the tutorial: ends on the title.
+	public void ToTitle()
+	{
+		ToTutorialOffer();
 		Press(KeyCode.DownArrow, KeyCode.Z);
 		Reach(MenuManager.PageEnum.SaveSucceed);
 		Press(KeyCode.Z);
 		Reach(MenuManager.PageEnum.Title);
+	}
+
+	// Plays the bout to its end. Each human side presses move 1 on every note of its own bars that
+	// `hits` allows (all by default), on the note's own unit: 0 for a beat's first slot, 8 for its
+	// second. Other keys go in through `press`, read from the state the next frame's judging uses.
+	public void PlayBout(Func<BattleManager, KeyCode[]> press = null, Func<int, bool> hits = null)
+	{
+		Until(() => Battle != null && Battle.LogNote != null);
+		for (BattleManager battle = Battle; battle != null && battle.AfterEnd < 152; battle = Battle)
+		{
+			List<KeyCode> keys = new List<KeyCode>(press?.Invoke(battle) ?? new KeyCode[0]);
+			int side = battle.Bar % 2;
+			int player = (int)GameSettings.Operator[side];
+			if (battle.Page == BattleManager.PageEnum.Play && battle.PageChange == 16 && player <= 1 && !GameSettings.IsReplay
+				&& battle.Bar >= battle.BarBtl && battle.Bar < battle.BarEnd && battle.Unit % 8 == 0 && (hits == null || hits(battle.Bar))
+				&& battle.LogNote[battle.Level[side], battle.Bar * 16 + battle.Beat * 2 + battle.Unit / 8] == 1)
+			{
+				keys.Add((KeyCode)GameSettings.KeyConfig[player, 0]);
+			}
+			Frame(keys.ToArray());
+		}
+	}
+
+	// From the title to a free bout: the operator pair at row `operators` (1P VS 2P, 1P VS AI, AI VS 1P,
+	// AI VS AI), 1P's character left of the random slot (3) and 2P's right of it (4), the track at cursor
+	// `track`, then the presses given on the rules page before it starts the bout.
+	public void StartFreeFight(int operators, int track = 0, params KeyCode[] rules)
+	{
+		Press(KeyCode.Z);
+		Reach(MenuManager.PageEnum.Index);
+		Press(KeyCode.DownArrow, KeyCode.Z);
+		Reach(MenuManager.PageEnum.FreeOperatorSelect);
+		for (int row = 0; row < operators; row++) Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+		Until(() => Menu.PageChange == 16);
+		if (operators == 0) Press(KeyCode.LeftArrow, KeyCode.Z, (KeyCode)GameSettings.KeyConfig[1, 8], (KeyCode)GameSettings.KeyConfig[1, 0]);
+		else Press(KeyCode.LeftArrow, KeyCode.Z, KeyCode.RightArrow, KeyCode.Z);
+		Reach(MenuManager.PageEnum.FreeTrackSelect);
+		for (int cursor = 0; cursor < track; cursor++) Press(KeyCode.RightArrow);
+		Press(KeyCode.Z);
+		Reach(MenuManager.PageEnum.FreeFinal);
+		Press(rules);
+		while (Menu.Item0p != 0) Press(KeyCode.UpArrow);
+		Press(KeyCode.Z);
+		Until(() => Battle != null && Battle.LogNote != null);
+	}
+
+	// After the bout: a configured key, then the menu saves.
+	public void LeaveBout()
+	{
+		Frame(KeyCode.Z);
+		Reach(MenuManager.PageEnum.SaveSucceed);
 	}
 
 	public void Dispose()
