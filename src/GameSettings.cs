@@ -105,8 +105,8 @@ public class GameSettings : MonoBehaviour
 	public static string BuildTarget;
 
 	//APIキー
-	public static string CryptographyPublicKey = "<RSAKeyValue><Modulus>ncP456/D/HdKoDuRlCRC1fgw2HODDPdWLFqbXH/aVyyAkljtIe0voILOwhAvTPr99Gxzxrmowso9MmfoyG41e6O2tgcQS0SWGRj4NfBZIIx5dE+23nkNe2vsyeSKz0i1HsZV1IrZ+HN1Ay9/Mbg3Z2Y1zfijLPlrMOoCuMbk7e8=</Modulus><Exponent>EQ==</Exponent></RSAKeyValue>";
-	public static string CryptographyPrivateKey = "<RSAKeyValue>YOUR_RSA_PRIVATE_KEY</RSAKeyValue>";
+	public static string CryptographyPublicKey = "<RSAKeyValue><Modulus>ph1oSw+RNGLxpYw5D/BSQMKqdo/UC5DzFFn9YLQbs7GcBe2oedegczWLpClZNeLat+IJKXhylDSdgdvkcayynetL/kZt5UT8UfIhuzHafGGt3kOn/pMk3oZvcecjwvEhKW0FRUuPawJ/bzCvMlS1yCmPDNe0QU7oQArC9GT8VQE=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+	public static string CryptographyPrivateKey = "<RSAKeyValue><Modulus>ph1oSw+RNGLxpYw5D/BSQMKqdo/UC5DzFFn9YLQbs7GcBe2oedegczWLpClZNeLat+IJKXhylDSdgdvkcayynetL/kZt5UT8UfIhuzHafGGt3kOn/pMk3oZvcecjwvEhKW0FRUuPawJ/bzCvMlS1yCmPDNe0QU7oQArC9GT8VQE=</Modulus><Exponent>AQAB</Exponent><P>2QYw/ccJErjYN6OkBQCKFpKvxoGbT0pmHQ5TO289GqnwNkx8fv/ppb5ZwW0DRUKj40ehBAaUwQclvlUH+L+2uw==</P><Q>w/Khv715/YmMbPaab5JJy6ZfmTkPpXw2/Hv5lAEVmqyosnzb0BSBvXFrcvAvIhw27+Qo+PxWVhJ/2Pn+rcVNcw==</Q><DP>aXbAyBK5Lgf1ytQTGPsyH9YY5XaGavnUtboIaJGeOB7tRPXWakEi4hCmvYCkXjwMOJ7OeI5aK5O1m9DmltNTkQ==</DP><DQ>k0Q8qqWWFKYXAyHH6gixK7yL5tWK293iWZo3djPmb8xKMXNDpTx0UdP3ZHf9hI5d/6ej35WOsbvPmFwzO5io3w==</DQ><InverseQ>WTPgaKZI6dHR/ujiunn/2iff9WnCbuIGeY3wIIW1bCgupx00m1s2vJF3iUdsG47E9P5GjGDicgrnL67t3uaQ0g==</InverseQ><D>M6/iy7hETjCbUA+ZkcQNU+k+cTW/nPm1KRf3Jyfjlr4k9hNE4OSfIDoBAUt8Xq//rke+4hCAVm0otUdehaBe0xPr/RfUxqHxWE1PYxjiOyOtjNKO/f3BBkqD4k7Fnp58IQuEOfE1tGQ1vYatXRzUd3Tx3dN+an1i49wYrlkddyE=</D></RSAKeyValue>";
 
 	//League
 	public enum LeagueDifficultyEnum
