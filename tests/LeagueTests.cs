@@ -69,6 +69,7 @@ public class LeagueTests
 			DeclineReplay(game);
 			if (stage == 6) break;
 			game.Reach(PfKnowledge);
+			if (stage == 0) Assert.Contains("対戦中にEASY、NORMAL、HARD……って出てきますけど、\nあれなんなんですか？", game.Screen);
 			Assert.Equal(stage + 1, GameSettings.LeagueStage);
 			Assert.Equal(7000 * (stage + 1), GameSettings.LeagueCurrentScore);
 			game.Press(Z);
@@ -96,6 +97,14 @@ public class LeagueTests
 		game.Reach(Index);
 		Assert.StartsWith("https://twitter.com/intent/tweet?text=", Application.LastOpenedURL);
 		Assert.Contains("リーグファイトをAkira&Manuでクリアしました！\nスコア 4900.0 (PERFECT!!)！", WebUtility.UrlDecode(Application.LastOpenedURL));
+
+		game.Press(Z);
+		game.Reach(LeagueDifficultySelect);
+		game.Press(Z);
+		game.Reach(LeagueCharacterSelect);
+		game.Press(LeftArrow);
+		Assert.Contains("ベーシックリーグ キャラクター選択", game.Screen);
+		Assert.Contains("ハイスコア 4900.0 (PERFECT!!)", game.Screen);
 	}
 
 	[Fact]

@@ -14,13 +14,10 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<string, Action<GameObject>> prefabBuilders = new Dictionary<string, Action<GameObject>>();
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-		static readonly Dictionary<MonoBehaviour, Messages> messages = new Dictionary<MonoBehaviour, Messages>();
 		static List<GameObject> objects = new List<GameObject>();
 		static string requestedScene;
 
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-
-		public static string SceneName { get; private set; }
 
 		public static IReadOnlyList<GameObject> Objects => objects;
 
@@ -32,7 +29,6 @@ namespace UnityEngine
 		public static void RegisterPrefab(string path, Action<GameObject> build)
 		{
 			prefabBuilders[path] = build;
-			prefabs.Remove(path);
 		}
 
 		// Drops the current scene's objects, builds the named scene and brings its objects alive.
@@ -41,8 +37,6 @@ namespace UnityEngine
 			if (!scenes.TryGetValue(name, out Action build)) throw new ArgumentException("No scene registered as " + name);
 			requestedScene = null;
 			objects = new List<GameObject>();
-			messages.Clear();
-			SceneName = name;
 			build();
 			foreach (GameObject gameObject in objects.ToArray()) Wake(gameObject);
 		}
@@ -128,7 +122,7 @@ namespace UnityEngine
 				if (!gameObject.activeSelf) continue;
 				foreach (Component component in gameObject.components.ToArray())
 				{
-					if (component is MonoBehaviour behaviour && behaviour.enabled && gameObject.activeSelf) yield return behaviour;
+					if (component is MonoBehaviour behaviour && gameObject.activeSelf) yield return behaviour;
 				}
 			}
 		}
@@ -148,31 +142,26 @@ namespace UnityEngine
 
 		static Messages Of(MonoBehaviour behaviour)
 		{
-			if (!messages.TryGetValue(behaviour, out Messages found))
-			{
-				found = new Messages(behaviour);
-				messages[behaviour] = found;
-			}
-			return found;
+			return behaviour.messages ?? (behaviour.messages = new Messages(behaviour));
+		}
+	}
+
+	// Unity finds a behaviour's messages by name, whatever their access.
+	sealed class Messages
+	{
+		public readonly Action Awake, Start, Update;
+
+		public Messages(MonoBehaviour behaviour)
+		{
+			Awake = Bind(behaviour, "Awake");
+			Start = Bind(behaviour, "Start");
+			Update = Bind(behaviour, "Update");
 		}
 
-		// Unity finds the messages by name, whatever their access.
-		sealed class Messages
+		static Action Bind(MonoBehaviour behaviour, string name)
 		{
-			public readonly Action Awake, Start, Update;
-
-			public Messages(MonoBehaviour behaviour)
-			{
-				Awake = Bind(behaviour, "Awake");
-				Start = Bind(behaviour, "Start");
-				Update = Bind(behaviour, "Update");
-			}
-
-			static Action Bind(MonoBehaviour behaviour, string name)
-			{
-				MethodInfo method = behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-				return method == null ? null : (Action)Delegate.CreateDelegate(typeof(Action), behaviour, method);
-			}
+			MethodInfo method = behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			return method == null ? null : (Action)Delegate.CreateDelegate(typeof(Action), behaviour, method);
 		}
 	}
 }

@@ -92,8 +92,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		public Transform transform => gameObject.transform;
-
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
@@ -103,18 +101,23 @@ namespace UnityEngine
 		{
 			Component copy = (Component)MemberwiseClone();
 			copy.gameObject = owner;
+			if (copy is MonoBehaviour behaviour)
+			{
+				behaviour.started = false;
+				behaviour.messages = null;
+			}
 			return copy;
 		}
 	}
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
+		internal Messages messages;
 	}
 
 	public class Transform : Component

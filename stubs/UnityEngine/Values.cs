@@ -14,8 +14,6 @@ namespace UnityEngine
 		}
 
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-
-		public override string ToString() => "(" + x + ", " + y + ")";
 	}
 
 	public struct Vector3
@@ -30,8 +28,6 @@ namespace UnityEngine
 		}
 
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	public struct Quaternion
@@ -74,8 +70,6 @@ namespace UnityEngine
 		public override bool Equals(object other) => other is Color color && this == color;
 
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-
-		public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
 	}
 
 	public static class Mathf
