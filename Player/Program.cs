@@ -32,8 +32,8 @@ public static class Program
 			}
 			Engine.Frame(typed.Count > 0 ? new[] { typed.Dequeue() } : new KeyCode[0]);
 
-			string screen = Compose();
-			if (screen != shown && clock.ElapsedMilliseconds - drawnAt >= 100)
+			string screen = clock.ElapsedMilliseconds - drawnAt >= 100 ? Compose() : shown;
+			if (screen != shown)
 			{
 				Console.Write("\x1b[2J\x1b[H" + screen);
 				shown = screen;

@@ -62,9 +62,7 @@ public class BattleTests
 		Assert.Contains("次はもっと明るい色で！", game.Screen);
 		Assert.Contains("700.0 VS 350.0", game.Screen);
 
-		game.LeaveBout();
-		game.Press(Z);
-		game.Reach(ReplayConfirm);
+		game.ToReplayOffer();
 		Assert.Contains("今の対戦のリプレイを見てみますか？", game.Screen);
 		Assert.Contains("リプレイ再生の確認", game.Screen);
 	}
@@ -242,9 +240,7 @@ public class BattleTests
 		game.PlayBout(hits: bar => bar % 4 == 0);
 		int[] scores = game.Battle.LogScore;
 		BattleManager.ResultEnum result = game.Battle.Result;
-		game.LeaveBout();
-		game.Press(Z);
-		game.Reach(ReplayConfirm);
+		game.ToReplayOffer();
 
 		game.Press(DownArrow, Z);
 		game.Until(() => game.Battle != null);
@@ -253,9 +249,7 @@ public class BattleTests
 		Assert.Equal(scores, game.Battle.LogScore);
 		Assert.Equal(result, game.Battle.Result);
 
-		game.LeaveBout();
-		game.Press(Z);
-		game.Reach(ReplayConfirm);
+		game.ToReplayOffer();
 		Assert.Contains("今のリプレイをもう一度見てみますか？", game.Screen);
 	}
 
@@ -266,9 +260,7 @@ public class BattleTests
 		game.ToTitle();
 		game.StartFreeFight(3);
 		game.PlayBout();
-		game.LeaveBout();
-		game.Press(Z);
-		game.Reach(ReplayConfirm);
+		game.ToReplayOffer();
 		game.Press(Z);
 		game.Reach(PurchaseConfirm);
 		Assert.Contains("製品版のページを見てみますか？", game.Screen);

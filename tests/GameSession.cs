@@ -151,6 +151,14 @@ sealed class GameSession : IDisposable
 		Reach(MenuManager.PageEnum.SaveSucceed);
 	}
 
+	// After a free or league bout: leaves it, and past the save to the replay offer.
+	public void ToReplayOffer()
+	{
+		LeaveBout();
+		Press(KeyCode.Z);
+		Reach(MenuManager.PageEnum.ReplayConfirm);
+	}
+
 	public void Dispose()
 	{
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);

@@ -17,9 +17,7 @@ public class LeagueTests
 
 	static void DeclineReplay(GameSession game)
 	{
-		game.LeaveBout();
-		game.Press(Z);
-		game.Reach(ReplayConfirm);
+		game.ToReplayOffer();
 		game.Press(Z);
 	}
 
