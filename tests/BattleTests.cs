@@ -276,7 +276,7 @@ public class BattleTests
 		using GameSession game = new GameSession();
 		game.ToTitle();
 		int idle = 0;
-		game.Until(() => game.Battle != null || idle++ < 0);
+		for (; game.Battle == null; idle++) game.Frame();
 		Assert.InRange(idle, 1920, 1960);
 		Assert.Equal(GameSettings.ApplicationStatusEnum.Demo, GameSettings.ApplicationStatus);
 		Assert.Equal(new[] { GameSettings.OperatorEnum.ai, GameSettings.OperatorEnum.ai }, GameSettings.Operator);
