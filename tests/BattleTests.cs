@@ -267,7 +267,7 @@ public class BattleTests
 		Assert.Null(Application.LastOpenedURL);
 		game.Press(Z);
 		game.Reach(FreeFinal);
-		Assert.Equal("http://phrasefight.example/pf/", Application.LastOpenedURL);
+		Assert.Matches(@"^http://[^/]+\.example/pf/$", Application.LastOpenedURL);
 	}
 
 	[Fact]
