@@ -99,6 +99,15 @@ sealed class GameSession : IDisposable
 		Reach(MenuManager.PageEnum.Title);
 	}
 
+	// From the title to the menu of a full build; the trial check stays in force for the start.
+	public void ToFullMenu()
+	{
+		ToTitle();
+		Press(KeyCode.Z);
+		Reach(MenuManager.PageEnum.Index);
+		GameSettings.BuildType = GameSettings.BuildTypeEnum.None;
+	}
+
 	// Plays the bout to its end. Each human side presses move 1 on every note of its own bars that
 	// `hits` allows (all by default), on the note's own unit: 0 for a beat's first slot, 8 for its
 	// second. Other keys go in through `press`, read from the state the next frame's judging uses.

@@ -6,15 +6,6 @@ using static UnityEngine.KeyCode;
 
 public class LeagueTests
 {
-	// From the title to the menu of a full build; the trial check stays in force for the start.
-	static void ToFullMenu(GameSession game)
-	{
-		game.ToTitle();
-		game.Press(Z);
-		game.Reach(Index);
-		GameSettings.BuildType = GameSettings.BuildTypeEnum.None;
-	}
-
 	static void DeclineReplay(GameSession game)
 	{
 		game.ToReplayOffer();
@@ -25,7 +16,7 @@ public class LeagueTests
 	public void ALeagueRunsSevenBoutsInOrderThenTheCreditsAchievementsAndShare()
 	{
 		using GameSession game = new GameSession();
-		ToFullMenu(game);
+		game.ToFullMenu();
 		game.Press(Z);
 		game.Reach(LeagueCharacterSelect);
 		game.Press(LeftArrow, Z);
@@ -109,7 +100,7 @@ public class LeagueTests
 	public void AHeldLeagueCanBeDeletedToStartAnew()
 	{
 		using GameSession game = new GameSession();
-		ToFullMenu(game);
+		game.ToFullMenu();
 		GameSettings.LeagueHold = true;
 		GameSettings.LeagueStage = 3;
 		game.Press(Z);

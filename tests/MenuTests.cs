@@ -170,9 +170,7 @@ public class MenuTests
 	public void GalleryShowsTheHintUntilTheCharactersLeagueIsCleared()
 	{
 		using GameSession game = new GameSession();
-		game.ToTitle();
-		game.Press(Z);
-		GameSettings.BuildType = GameSettings.BuildTypeEnum.None;
+		game.ToFullMenu();
 		game.Press(DownArrow, DownArrow, Z);
 		game.Reach(CharaGallery);
 		Assert.Contains("キャラギャラリー", game.Screen);
@@ -196,9 +194,7 @@ public class MenuTests
 	public void JukeboxPlaysTheTrackUnderTheCursor()
 	{
 		using GameSession game = new GameSession();
-		game.ToTitle();
-		game.Press(Z);
-		GameSettings.BuildType = GameSettings.BuildTypeEnum.None;
+		game.ToFullMenu();
 		game.Press(DownArrow, DownArrow, DownArrow, Z);
 		game.Reach(JukeBox);
 		AudioSource music = GameObject.Find("MenuObject303").GetComponent<AudioSource>();
