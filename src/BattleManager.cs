@@ -1125,10 +1125,10 @@ public class BattleManager : MonoBehaviour {
 				if (GameSettings.Operator [p % 2] == GameSettings.OperatorEnum.ai || GameSettings.IsReplay == true) {
 					LogScore [p] = 0;
 					for (int q = 0; q < 16; q++) { //1小節16ノート
-						// An unjudged AI note (ones digit 1) is filled once with a random motion
+						// An unjudged AI note (value 1) is filled once with a random motion
 						// and the AiSkill type. After that its value is at least 10, so a later
 						// frame does not roll it again.
-						if (GameSettings.IsReplay == false && LogNote [Level [p % 2], 16 * p + q] % 10 == 1) {
+						if (GameSettings.IsReplay == false && LogNote [Level [p % 2], 16 * p + q] == 1) {
 							LogNote [Level [p % 2], 16 * p + q] = GenerateAiMotion () * 10 + GameSettings.AiSkill;
 						}else if(GameSettings.IsReplay == true && GameSettings.LogNoteOverScene [Level [p % 2], 16 * p + q] >= 10){
 							LogNote [Level [p % 2], 16 * p + q] = GameSettings.LogNoteOverScene [Level [p % 2], 16 * p + q];
@@ -1189,7 +1189,7 @@ public class BattleManager : MonoBehaviour {
 								// are filled in: up to the front slot in the first half of the
 								// beat (Unit <= 7), and including the back slot from unit 8 on.
 								for (int r = 0; r < (Beat * 2) + 1; r++) {
-									if (GameSettings.IsReplay == false && LogNote [Level [q], 16 * Bar + (r)] % 10 == 1) {
+									if (GameSettings.IsReplay == false && LogNote [Level [q], 16 * Bar + (r)] == 1) {
 										LogNote [Level [q], 16 * Bar + (r)] = GenerateAiMotion () * 10 + GameSettings.AiSkill;
 									}else if(GameSettings.IsReplay == true && GameSettings.LogNoteOverScene [Level [q], 16 * Bar + (r)] >= 10){
 										LogNote [Level [q], 16 * Bar + (r)] = GameSettings.LogNoteOverScene [Level [q], 16 * Bar + (r)];
@@ -1216,7 +1216,7 @@ public class BattleManager : MonoBehaviour {
 								}
 							} else if (Unit >= 8) {
 								for (int r = 0; r < (Beat * 2) + 2; r++) {
-									if (GameSettings.IsReplay == false && LogNote [Level [q], 16 * Bar + (r)] % 10 == 1) {
+									if (GameSettings.IsReplay == false && LogNote [Level [q], 16 * Bar + (r)] == 1) {
 										LogNote [Level [q], 16 * Bar + (r)] = GenerateAiMotion () * 10 + GameSettings.AiSkill;
 									} else if(GameSettings.IsReplay == true && GameSettings.LogNoteOverScene [Level [q], 16 * Bar + (r)] >= 10){
 										LogNote [Level [q], 16 * Bar + (r)] = GameSettings.LogNoteOverScene [Level [q], 16 * Bar + (r)];

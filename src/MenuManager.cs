@@ -2406,6 +2406,7 @@ public class MenuManager : MonoBehaviour
 							}
 							catch
 							{
+								streamReader.Close();
 								Item0p = 0;
 								Item0pChange = 8;
 								Page = PageEnum.LoadFailed;

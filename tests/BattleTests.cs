@@ -151,6 +151,22 @@ public class BattleTests
 			Assert.Contains(36, Enumerable.Range(16 * bar, 16).SelectMany(i => new[] { bout.LogNote[0, i], bout.LogNote[1, i], bout.LogNote[2, i] }));
 		}
 		Assert.All(Enumerable.Range(0, 3 * 16 * bout.BarEnd).Select(i => bout.LogNote[i / (16 * bout.BarEnd), i % (16 * bout.BarEnd)]), n => Assert.Contains(n, new[] { 0, 1, 36 }));
+
+		// At AiSkill 1 a filled note ends in 1 as an unfilled one does; it keeps the move it was filled with.
+		using GameSession perfect = new GameSession();
+		perfect.ToTitle();
+		perfect.StartFreeFight(3);
+		GameSettings.AiSkill = 1;
+		int[,] before = null;
+		int changed = 0;
+		perfect.PlayBout(battle =>
+		{
+			if (before != null) changed += before.Cast<int>().Zip(battle.LogNote.Cast<int>(), (was, now) => was >= 10 && was != now ? 1 : 0).Sum();
+			before = (int[,])battle.LogNote.Clone();
+			return None;
+		});
+		Assert.Equal(0, changed);
+		Assert.Contains(perfect.Battle.LogNote.Cast<int>(), n => n > 10 && n % 10 == 1);
 	}
 
 	[Fact]
