@@ -136,8 +136,8 @@ public class BattleManager : MonoBehaviour {
 	};
 
 	void Awake () {
-		QualitySettings.vSyncCount = 0; //ch: 垂直同期をオフにする
-		Application.targetFrameRate = 60; //ch: フレームレートを60に設定
+		QualitySettings.vSyncCount = 0; //垂直同期をオフにする
+		Application.targetFrameRate = 60; //フレームレートを60に設定
 
 		if(GameSettings.KeyConfig[0,0] == 0){ //キーコンフィグが設定されていないなら、初期設定する
 			GameSettings.KeyConfig[0,0] = (int)KeyCode.Z;
@@ -152,17 +152,17 @@ public class BattleManager : MonoBehaviour {
 		}
 	}
 
-	void Start () { //ch: ゲーム開始時に1回実行される
-		Item0p = 0; //ch: メニュー画面項目初期化
-		Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-		Page = PageEnum.Play; //ch: ページを戦闘画面に設定。つまり戦闘開始
-		PageChange = 16; //ch: ページ変化なし
-		PageChangeDirection = 0; //ch: ページ変化进行方向なし
+	void Start () { //ゲーム開始時に1回実行される
+		Item0p = 0; //メニュー画面項目初期化
+		Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+		Page = PageEnum.Play; //ページを戦闘画面に設定。つまり戦闘開始
+		PageChange = 16; //ページ変化なし
+		PageChangeDirection = 0; //ページ変化进行方向なし
 
-		ResetBattle(); //ch: バトルの準備
+		ResetBattle(); //バトルの準備
 	}
 
-	void Update () { //ch: 1フレームあたり1回実行される
+	void Update () { //1フレームあたり1回実行される
 
 		CheckInput(); //入力確認
 
@@ -184,19 +184,19 @@ public class BattleManager : MonoBehaviour {
 		// toward 16. Code waiting for PageChange == 0 sees that frame once, and 16 means the
 		// change is finished.
 		if(PageChange == 0 && PageChangeZero == false){ //メニュー時、ポーズ時
-			PageChangeZero = true; //ch: 処理を噛ませた
-		}else if(PageChange == 0 && PageChangeZero == true){ //ch: 処理を噛ませた状態で、処理終わりだった場合
-			PageChangeZero = false; //ch: ページ変化がゼロで最初に一回だけ重要な変数の初期化を行わせないために
+			PageChangeZero = true; //処理を噛ませた
+		}else if(PageChange == 0 && PageChangeZero == true){ //処理を噛ませた状態で、処理終わりだった場合
+			PageChangeZero = false; //ページ変化がゼロで最初に一回だけ重要な変数の初期化を行わせないために
 			PageChange += 1;
-		}else if(PageChange != 16){ //ch: ページ変化してる途中なら
+		}else if(PageChange != 16){ //ページ変化してる途中なら
 			PageChange += 1;
 		}
-		if(Item0pChange == 0 && Item0pChangeZero == false){ //ch: メニュー時、ポーズ時
-			Item0pChangeZero = true; //ch: 処理を噛ませた
-		}else if(Item0pChange == 0 && Item0pChangeZero == true){ //ch: 処理を噛ませた状態で、処理終わりだった場合
-			Item0pChangeZero = false; //ch: 重要な変数の初期化を行わせないために
+		if(Item0pChange == 0 && Item0pChangeZero == false){ //メニュー時、ポーズ時
+			Item0pChangeZero = true; //処理を噛ませた
+		}else if(Item0pChange == 0 && Item0pChangeZero == true){ //処理を噛ませた状態で、処理終わりだった場合
+			Item0pChangeZero = false; //重要な変数の初期化を行わせないために
 			Item0pChange += 1;
-		}else if(Item0pChange != 8){ //ch: ページ変化してる途中なら
+		}else if(Item0pChange != 8){ //ページ変化してる途中なら
 			Item0pChange += 1;
 		}
 
@@ -280,79 +280,79 @@ public class BattleManager : MonoBehaviour {
 		}
 
 		if(_InputKeybord[0,0]){
-			InputA[0] = true; //ch: Input
+			InputA[0] = true;
 		}else{
-			InputA[0] = false; //ch: Input
+			InputA[0] = false;
 		}
 		if(_InputKeybord[0,1]){
-			InputB[0] = true; //ch: Input
+			InputB[0] = true;
 		}else{
-			InputB[0] = false; //ch: Input
+			InputB[0] = false;
 		}
 		if(_InputKeybord[0,2]){
-			InputX[0] = true; //ch: Input
+			InputX[0] = true;
 		}else{
-			InputX[0] = false; //ch: Input
+			InputX[0] = false;
 		}
 		if(_InputKeybord[0,3]){
-			InputY[0] = true; //ch: Input
+			InputY[0] = true;
 		}else{
-			InputY[0] = false; //ch: Input
+			InputY[0] = false;
 		}
 		if(_InputKeybord[0,4]){
-			InputPause[0] = true; //ch: Input
+			InputPause[0] = true;
 		}else{
-			InputPause[0] = false; //ch: Input
+			InputPause[0] = false;
 		}
 		if(_InputKeybord[0,5]){
-			InputUp[0] = true; //ch: Input
+			InputUp[0] = true;
 		}else{
-			InputUp[0] = false; //ch: Input
+			InputUp[0] = false;
 		}
 		if(_InputKeybord[0,6]){
-			InputDown[0] = true; //ch: Input
+			InputDown[0] = true;
 		}else{
-			InputDown[0] = false; //ch: Input
+			InputDown[0] = false;
 		}
 		if(_InputKeybord[0,7]){
-			InputLeft[0] = true; //ch: Input
+			InputLeft[0] = true;
 		}else{
-			InputLeft[0] = false; //ch: Input
+			InputLeft[0] = false;
 		}
 		if(_InputKeybord[0,8]){
-			InputRight[0] = true; //ch: Input
+			InputRight[0] = true;
 		}else{
-			InputRight[0] = false; //ch: Input
+			InputRight[0] = false;
 		}
 		if(_InputKeybord[1,0]){
-			InputA[1] = true; //ch: Input
+			InputA[1] = true;
 		}else{
-			InputA[1] = false; //ch: Input
+			InputA[1] = false;
 		}
 		if(_InputKeybord[1,1]){
-			InputB[1] = true; //ch: Input
+			InputB[1] = true;
 		}else{
-			InputB[1] = false; //ch: Input
+			InputB[1] = false;
 		}
 		if(_InputKeybord[1,2]){
-			InputX[1] = true; //ch: Input
+			InputX[1] = true;
 		}else{
-			InputX[1] = false; //ch: Input
+			InputX[1] = false;
 		}
 		if(_InputKeybord[1,3]){
-			InputY[1] = true; //ch: Input
+			InputY[1] = true;
 		}else{
-			InputY[1] = false; //ch: Input
+			InputY[1] = false;
 		}
 		if(_InputKeybord[1,4]){
-			InputPause[1] = true; //ch: Input
+			InputPause[1] = true;
 		}else{
-			InputPause[1] = false; //ch: Input
+			InputPause[1] = false;
 		}
 		if(_InputKeybord[1,5]){
-			InputUp[1] = true; //ch: Input
+			InputUp[1] = true;
 		}else{
-			InputUp[1] = false; //ch: Input
+			InputUp[1] = false;
 		}
 		if(_InputKeybord[1,6]){
 			InputDown[1] = true;
@@ -374,7 +374,7 @@ public class BattleManager : MonoBehaviour {
 		InputAnyKey = false;
 		// Key codes 323 to 349 are skipped, so the any-key check reacts only to keys that are not
 		// mouse or joystick buttons.
-		for (int i = 0; i < 510; i++) { //ch: マウスボタンとジョイスティックボタンを除く
+		for (int i = 0; i < 510; i++) { //マウスボタンとジョイスティックボタンを除く
 			if (323 <= i && i <= 329) {
 				continue;
 			}
@@ -414,25 +414,25 @@ public class BattleManager : MonoBehaviour {
 		if (Page == PageEnum.Play && PageChange == 16) {
 			// In demo mode any configured key returns to the menu once the song has passed its
 			// lead-in. Also, the demo returns on its own when the last bar is reached.
-			if (GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.Demo && InputAnyConfiguredKey && IntegratedUnit >= 0) { //ch:デモプレイで任意のキーが入力されたら
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.LoadSceneMenu; //ch: メニューページに飛ぶ処理
-				PageChange = 8; //ch: ページ切り替えを途中から始める
-				PageChangeDirection = 1; //ch: 進む
+			if (GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.Demo && InputAnyConfiguredKey && IntegratedUnit >= 0) { //デモプレイで任意のキーが入力されたら
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.LoadSceneMenu; //メニューページに飛ぶ処理
+				PageChange = 8; //ページ切り替えを途中から始める
+				PageChangeDirection = 1; //進む
 			} else if (GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.Demo && Bar == BarEnd) {
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.LoadSceneMenu; //ch: メニューページに飛ぶ処理
-				PageChange = 8; //ch: ページ切り替えを途中から始める
-				PageChangeDirection = 1; //ch: 進む
-			} else if ((InputPause [0] && Bar == 0 && Beat >= 1) || (InputPause [0] && Bar >= 1 && Bar < BarEnd)) { //ch: 戦闘の一拍目以降からポーズを認証する
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.Pause; //ch: ポーズページに飛ぶ処理
-				PageChange = 0; //ch: ページ変化開始
-				PageChangeDirection = 1; //ch: 進む
-			} else if (InputAnyConfiguredKey && AfterEnd == 152) { //ch: 戦闘後
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.LoadSceneMenu; //メニューページに飛ぶ処理
+				PageChange = 8; //ページ切り替えを途中から始める
+				PageChangeDirection = 1; //進む
+			} else if ((InputPause [0] && Bar == 0 && Beat >= 1) || (InputPause [0] && Bar >= 1 && Bar < BarEnd)) { //戦闘の一拍目以降からポーズを認証する
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.Pause; //ポーズページに飛ぶ処理
+				PageChange = 0; //ページ変化開始
+				PageChangeDirection = 1; //進む
+			} else if (InputAnyConfiguredKey && AfterEnd == 152) { //戦闘後
 				if(GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.League && GameSettings.Track != 9 && Result==ResultEnum.operator0win && !GameSettings.IsReplay){
 					GameSettings.IsLeagueWon = true;
 					GameSettings.LeagueCurrentScore += TotalScoreView (0);
@@ -449,11 +449,11 @@ public class BattleManager : MonoBehaviour {
 					}
 				}
 
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.LoadSceneMenu; //ch: メニューページに飛ぶ処理
-				PageChange = 0; //ch: ページ変化開始
-				PageChangeDirection = 1; //ch: 進む
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.LoadSceneMenu; //メニューページに飛ぶ処理
+				PageChange = 0; //ページ変化開始
+				PageChangeDirection = 1; //進む
 			}
 		}
 		if (Page == PageEnum.Pause && PageChange == 16) {
@@ -473,32 +473,32 @@ public class BattleManager : MonoBehaviour {
 
 			//ポーズ画面から戦闘に戻る処理
 			else if (InputA[0] && Item0p == 0) { //決定を押して、かつ再開なら
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.Play; //ch: 戦闘ページに戻る処理
-				PageChange = 0; //ch: ページ変化開始
-				PageChangeDirection = 1; //ch: 進むことを指定する
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.Play; //戦闘ページに戻る処理
+				PageChange = 0; //ページ変化開始
+				PageChangeDirection = 1; //進むことを指定する
 			}else if (InputA[0] && Item0p == 1) { //決定を押して、かつリトライなら
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.LoadSceneBattle; //ch: 戦闘シーンを再読込する処理
-				PageChange = 0; //ch: ページ変化開始
-				PageChangeDirection = 1; //ch: 進むことを指定する
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.LoadSceneBattle; //戦闘シーンを再読込する処理
+				PageChange = 0; //ページ変化開始
+				PageChangeDirection = 1; //進むことを指定する
 			}else if (InputA[0] && Item0p == 2) { //決定を押して、かつメニューなら
 				// The stoic score is cleared here because leaving from the pause menu skips the
 				// result screen.
-				GameSettings.StoicCurrentScore = 0; //ch:メニューに戻ったらリザルトの表示がなくなるので、ストイックスコアのアップデートを忘れないために記述
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.LoadSceneMenu; //ch: メニューページに飛ぶ処理
-				PageChange = 0; //ch: ページ変化開始
-				PageChangeDirection = 1; //ch: 進むことを指定する
+				GameSettings.StoicCurrentScore = 0; //メニューに戻ったらリザルトの表示がなくなるので、ストイックスコアのアップデートを忘れないために記述
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.LoadSceneMenu; //メニューページに飛ぶ処理
+				PageChange = 0; //ページ変化開始
+				PageChangeDirection = 1; //進むことを指定する
 			}else if (InputPause [0]) { //ポーズ押したら
-				Item0p = 0; //ch: メニュー画面項目初期化
-				Item0pChange = 8; //ch: メニュー画面項目の数値を変化させる場合
-				Page = PageEnum.Play; //ch: 戦闘ページに戻る処理
-				PageChange = 0; //ch: ページ変化開始
-				PageChangeDirection = -1; //ch: 戻ることを指定する
+				Item0p = 0; //メニュー画面項目初期化
+				Item0pChange = 8; //メニュー画面項目の数値を変化させる場合
+				Page = PageEnum.Play; //戦闘ページに戻る処理
+				PageChange = 0; //ページ変化開始
+				PageChangeDirection = -1; //戻ることを指定する
 			}
 		}
 
@@ -544,13 +544,13 @@ public class BattleManager : MonoBehaviour {
 		}
 
 		//load note data of every difficulty
-		LogNote = new int[3,16*BarEnd]; //ch: 3段階の難易度分、1小節16ノートで確保
+		LogNote = new int[3,16*BarEnd]; //3段階の難易度分、1小節16ノートで確保
 		for (int j=0; j<3;j++){
-			string java = Resources.Load<TextAsset>("TextAsset/Track"+GameSettings.Track+"Level"+j).text;
-			for(int i=0; i < BarEnd ;i++){ //ch: 戦闘終了まで
-				if (java.Split ('\n') [i] != string.Empty) {
-					for (int k=0; k < 16; k++) { //ch: 1小節16ノート
-						LogNote [j, 16 * i + k] = int.Parse (java.Split ('\n') [i].Substring (k, 1)); //ch: 1文字ずつ数値に変換する
+			string _NoteData = Resources.Load<TextAsset>("TextAsset/Track"+GameSettings.Track+"Level"+j).text;
+			for(int i=0; i < BarEnd ;i++){ //戦闘終了まで
+				if (_NoteData.Split ('\n') [i] != string.Empty) {
+					for (int k=0; k < 16; k++) { //1小節16ノート
+						LogNote [j, 16 * i + k] = int.Parse (_NoteData.Split ('\n') [i].Substring (k, 1)); //1文字ずつ数値に変換する
 					}
 				}
 			}
@@ -1011,7 +1011,7 @@ public class BattleManager : MonoBehaviour {
 		} else if (Bar == BarEnd && Beat <= 3) {
 			// The volume fades linearly over the first half of the last bar, for example 1 -
 			// (3*UnitPerBeat + Unit + 1) / (UnitPerBar/2) on beat 3.
-			AudioSource.volume = 1 - (float)(Beat * UnitPerBeat + Unit + 1) / (float)(UnitPerBar / 2); //ch: 最後の小節の前半で減衰させる
+			AudioSource.volume = 1 - (float)(Beat * UnitPerBeat + Unit + 1) / (UnitPerBar / 2); //最後の小節の前半で減衰させる
 			AudioSource.pitch = 1;
 		} else if (Bar == BarEnd && Beat >= 4 || Bar > BarEnd) {
 			AudioSource.volume = 0;
@@ -1290,7 +1290,7 @@ public class BattleManager : MonoBehaviour {
 					// The marker halves its distance to the target once per unit since the hit.
 					// After 7 units it snaps to the target, and it also snaps at the end of the
 					// song.
-					for (int p22 = 0; p22 < TotalUnit - DamageStartBigger; p22++) {
+					for (int p = 0; p < TotalUnit - DamageStartBigger; p++) {
 						PointNow = PointNow + (PointTrue - PointNow) / 2f;
 					}
 				} else {
@@ -1305,7 +1305,7 @@ public class BattleManager : MonoBehaviour {
 		for (int r = 0; r < BarEnd; r++) {
 			// This shows each bar's score per mille of the turn maximum, and the display splits it
 			// into whole and tenth parts.
-			LogScoreView [r] = (int)(((float)LogScore [r] / (float)GameSettings.ScorePerTurnMax) * 1000);
+			LogScoreView [r] = (int)(((float)LogScore [r] / GameSettings.ScorePerTurnMax) * 1000);
 		}
 
 		// The result follows the drawn position, PointNow, and not the score target.
