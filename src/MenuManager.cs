@@ -38,15 +38,15 @@ public class MenuManager : MonoBehaviour
 		// キーコンフィグの初期化
 		if (GameSettings.KeyConfig[0, 0] == 0)
 		{
-			GameSettings.KeyConfig[0, 0] = 122;
-			GameSettings.KeyConfig[0, 1] = 120;
-			GameSettings.KeyConfig[0, 2] = 99;
-			GameSettings.KeyConfig[0, 3] = 118;
-			GameSettings.KeyConfig[0, 4] = 113;
-			GameSettings.KeyConfig[0, 5] = 273;
-			GameSettings.KeyConfig[0, 6] = 274;
-			GameSettings.KeyConfig[0, 7] = 276;
-			GameSettings.KeyConfig[0, 8] = 275;
+			GameSettings.KeyConfig[0, 0] = (int)KeyCode.Z;
+			GameSettings.KeyConfig[0, 1] = (int)KeyCode.X;
+			GameSettings.KeyConfig[0, 2] = (int)KeyCode.C;
+			GameSettings.KeyConfig[0, 3] = (int)KeyCode.V;
+			GameSettings.KeyConfig[0, 4] = (int)KeyCode.Q;
+			GameSettings.KeyConfig[0, 5] = (int)KeyCode.UpArrow;
+			GameSettings.KeyConfig[0, 6] = (int)KeyCode.DownArrow;
+			GameSettings.KeyConfig[0, 7] = (int)KeyCode.LeftArrow;
+			GameSettings.KeyConfig[0, 8] = (int)KeyCode.RightArrow;
 		}
 	}
 
@@ -2526,10 +2526,10 @@ public class MenuManager : MonoBehaviour
 							PageChange = 0;
 							PageChangeDirection = 1;
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
-							Debug.Log(ex2);
-							NewestException = ex2.ToString();
+							Debug.Log(ex);
+							NewestException = ex.ToString();
 							streamWriter.Close();
 							Item0p = 0;
 							Item0pChange = 8;
@@ -2560,10 +2560,10 @@ public class MenuManager : MonoBehaviour
 						PageChange = 0;
 						PageChangeDirection = 1;
 					}
-					catch (Exception ex3)
+					catch (Exception ex)
 					{
-						Debug.Log(ex3);
-						NewestException = ex3.ToString();
+						Debug.Log(ex);
+						NewestException = ex.ToString();
 						Item0p = 0;
 						Item0pChange = 8;
 						Page = PageEnum.SaveFailed;
