@@ -169,7 +169,7 @@ public class BattleObject : MonoBehaviour {
 	void EndingStaticStart() {
 		Image = gameObject.GetComponent<Image>();
 		Image.color = new Color( 1f, 1f, 1f, 1f );
-		if( ( int )GameSettings.LeagueDifficulty == 0 ) {
+		if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal ) {
 			Sprite = new Sprite[ 1 ];
 			Sprite[ 0 ] = Resources.Load< Sprite >( "Sprite/LandScapeColor" + GameSettings.LeagueCharacter );
 		}
@@ -181,7 +181,7 @@ public class BattleObject : MonoBehaviour {
 	}
 
 	void EndingStaticUpdate() {
-		if( ( int )GameSettings.LeagueDifficulty == 0 ) Image.sprite = Sprite[ 0 ];
+		if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal ) Image.sprite = Sprite[ 0 ];
 		else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard ) {
 			// On hard, bars up to 51 show night and bars from 52 show morning.
 			if( BattleManager.Bar <= 51 ) Image.sprite = Sprite[ 0 ];
@@ -200,14 +200,14 @@ public class BattleObject : MonoBehaviour {
 		Image.color = new Color( 1f, 1f, 1f, 1f );
 		// Bar / 4 picks four-bar groups; groups 0, 3, 6, 9 and above 11 stay hidden. For example,
 		// Bar 21 is group 5, which shows Sprite[3].
-		if( (int) ( BattleManager.Bar / 4 ) == 1 ) Image.sprite = Sprite[ 0 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 2 ) Image.sprite = Sprite[ 1 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 4 ) Image.sprite = Sprite[ 2 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 5 ) Image.sprite = Sprite[ 3 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 7 ) Image.sprite = Sprite[ 4 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 8 ) Image.sprite = Sprite[ 5 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 10 ) Image.sprite = Sprite[ 6 ];
-		else if( (int) ( BattleManager.Bar / 4 ) == 11 ) Image.sprite = Sprite[ 7 ];
+		if( BattleManager.Bar / 4 == 1 ) Image.sprite = Sprite[ 0 ];
+		else if( BattleManager.Bar / 4 == 2 ) Image.sprite = Sprite[ 1 ];
+		else if( BattleManager.Bar / 4 == 4 ) Image.sprite = Sprite[ 2 ];
+		else if( BattleManager.Bar / 4 == 5 ) Image.sprite = Sprite[ 3 ];
+		else if( BattleManager.Bar / 4 == 7 ) Image.sprite = Sprite[ 4 ];
+		else if( BattleManager.Bar / 4 == 8 ) Image.sprite = Sprite[ 5 ];
+		else if( BattleManager.Bar / 4 == 10 ) Image.sprite = Sprite[ 6 ];
+		else if( BattleManager.Bar / 4 == 11 ) Image.sprite = Sprite[ 7 ];
 		else Image.color = new Color( 1f, 1f, 1f, 0f );
 		// Hard difficulty replaces whatever landscape is visible with the night sprite. The test
 		// relies on alpha 1 meaning a group matched.
@@ -224,7 +224,7 @@ public class BattleObject : MonoBehaviour {
 
 	void EndingLandscapeLineUpdate() {
 		Image.color = new Color( 1f, 1f, 1f, 1f );
-		if( (int) ( BattleManager.Bar / 4 ) == 1 ) {
+		if( BattleManager.Bar / 4 == 1 ) {
 			Image.sprite = Sprite[ 0 ];
 			// The offset grows with the position inside the current four-bar group: (Bar % 4) *
 			// 128 + Beat * 16 + Unit runs from 0 to 511. At 7.5390625 per unit, the line moves
@@ -232,31 +232,31 @@ public class BattleObject : MonoBehaviour {
 			// next group starts.
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 2 ) {
+		else if( BattleManager.Bar / 4 == 2 ) {
 			Image.sprite = Sprite[ 1 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 4 ) {
+		else if( BattleManager.Bar / 4 == 4 ) {
 			Image.sprite = Sprite[ 2 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 5 ) {
+		else if( BattleManager.Bar / 4 == 5 ) {
 			Image.sprite = Sprite[ 3 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 7 ) {
+		else if( BattleManager.Bar / 4 == 7 ) {
 			Image.sprite = Sprite[ 4 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 8 ) {
+		else if( BattleManager.Bar / 4 == 8 ) {
 			Image.sprite = Sprite[ 5 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 10 ) {
+		else if( BattleManager.Bar / 4 == 10 ) {
 			Image.sprite = Sprite[ 6 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
-		else if( (int) ( BattleManager.Bar / 4 ) == 11 ) {
+		else if( BattleManager.Bar / 4 == 11 ) {
 			Image.sprite = Sprite[ 7 ];
 			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
@@ -275,14 +275,14 @@ public class BattleObject : MonoBehaviour {
 		Image.color = new Color( 1f, 1f, 1f, 0.5f );
 		// Bar / 2 picks two-bar pairs, so each sprite lasts two bars. For example, Bars 12 and 13
 		// both show Sprite[0].
-		if( (int) ( BattleManager.Bar / 2 ) == 6 ) Image.sprite = Sprite[ 0 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 7 ) Image.sprite = Sprite[ 1 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 12 ) Image.sprite = Sprite[ 2 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 13 ) Image.sprite = Sprite[ 3 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 18 ) Image.sprite = Sprite[ 4 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 19 ) Image.sprite = Sprite[ 5 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 24 ) Image.sprite = Sprite[ 6 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 25 ) Image.sprite = Sprite[ 7 ];
+		if( BattleManager.Bar / 2 == 6 ) Image.sprite = Sprite[ 0 ];
+		else if( BattleManager.Bar / 2 == 7 ) Image.sprite = Sprite[ 1 ];
+		else if( BattleManager.Bar / 2 == 12 ) Image.sprite = Sprite[ 2 ];
+		else if( BattleManager.Bar / 2 == 13 ) Image.sprite = Sprite[ 3 ];
+		else if( BattleManager.Bar / 2 == 18 ) Image.sprite = Sprite[ 4 ];
+		else if( BattleManager.Bar / 2 == 19 ) Image.sprite = Sprite[ 5 ];
+		else if( BattleManager.Bar / 2 == 24 ) Image.sprite = Sprite[ 6 ];
+		else if( BattleManager.Bar / 2 == 25 ) Image.sprite = Sprite[ 7 ];
 		else Image.color = new Color( 1f, 1f, 1f, 0f );
 	}
 
@@ -295,14 +295,14 @@ public class BattleObject : MonoBehaviour {
 
 	void EndingPortraitUpdate() {
 		Image.color = new Color( 1f, 1f, 1f, 1f );
-		if( (int) ( BattleManager.Bar / 2 ) == 6 ) Image.sprite = Sprite[ 0 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 7 ) Image.sprite = Sprite[ 1 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 12 ) Image.sprite = Sprite[ 2 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 13 ) Image.sprite = Sprite[ 3 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 18 ) Image.sprite = Sprite[ 4 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 19 ) Image.sprite = Sprite[ 5 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 24 ) Image.sprite = Sprite[ 6 ];
-		else if( (int) ( BattleManager.Bar / 2 ) == 25 ) Image.sprite = Sprite[ 7 ];
+		if( BattleManager.Bar / 2 == 6 ) Image.sprite = Sprite[ 0 ];
+		else if( BattleManager.Bar / 2 == 7 ) Image.sprite = Sprite[ 1 ];
+		else if( BattleManager.Bar / 2 == 12 ) Image.sprite = Sprite[ 2 ];
+		else if( BattleManager.Bar / 2 == 13 ) Image.sprite = Sprite[ 3 ];
+		else if( BattleManager.Bar / 2 == 18 ) Image.sprite = Sprite[ 4 ];
+		else if( BattleManager.Bar / 2 == 19 ) Image.sprite = Sprite[ 5 ];
+		else if( BattleManager.Bar / 2 == 24 ) Image.sprite = Sprite[ 6 ];
+		else if( BattleManager.Bar / 2 == 25 ) Image.sprite = Sprite[ 7 ];
 		else Image.color = new Color( 1f, 1f, 1f, 0f );
 	}
 
@@ -432,7 +432,7 @@ public class BattleObject : MonoBehaviour {
 
 	void LandscapeColorStart() {
 		Sprite = new Sprite[ 3 ];
-		Sprite[ 0 ] = Resources.Load< Sprite >( "Sprite/LandscapeColor" + ( int )BattleManager.LandscapeFlag );
+		Sprite[ 0 ] = Resources.Load< Sprite >( "Sprite/LandscapeColor" + BattleManager.LandscapeFlag );
 		Sprite[ 1 ] = Resources.Load< Sprite >( "Sprite/LandscapeColorNight" );
 		Sprite[ 2 ] = Resources.Load< Sprite >( "Sprite/LandscapeColorMorning" );
 		SpriteRenderer = gameObject.GetComponent<SpriteRenderer>();
@@ -441,8 +441,8 @@ public class BattleObject : MonoBehaviour {
 	void LandscapeColorUpdate() {
 		// Night covers BarClr to BarCnt - 1 and morning runs from BarCnt; both apply only on full
 		// length.
-		if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarClr && BattleManager.Bar < BattleManager.BarCnt ) SpriteRenderer.sprite = Sprite[ 1 ];
-		else if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarCnt ) SpriteRenderer.sprite = Sprite[ 2 ];
+		if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarClr && BattleManager.Bar < BattleManager.BarCnt ) SpriteRenderer.sprite = Sprite[ 1 ];
+		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarCnt ) SpriteRenderer.sprite = Sprite[ 2 ];
 		else SpriteRenderer.sprite = Sprite[ 0 ];
 	}
 
@@ -454,9 +454,9 @@ public class BattleObject : MonoBehaviour {
 	void LandscapeColorEdgeUpdate() {
 		// Rows 0..7 of EdgeColors follow LandscapeFlag. Row 8 is used between BarClr and BarCnt,
 		// and row 9 from BarCnt on, all only on full length. Side picks the column.
-		if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarClr && BattleManager.Bar < BattleManager.BarCnt ) SpriteRenderer.color = EdgeColors[ 8, Side ];
-		else if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarCnt ) SpriteRenderer.color = EdgeColors[ 9, Side ];
-		else SpriteRenderer.color = EdgeColors[ (int)BattleManager.LandscapeFlag, Side ];
+		if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarClr && BattleManager.Bar < BattleManager.BarCnt ) SpriteRenderer.color = EdgeColors[ 8, Side ];
+		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarCnt ) SpriteRenderer.color = EdgeColors[ 9, Side ];
+		else SpriteRenderer.color = EdgeColors[ BattleManager.LandscapeFlag, Side ];
 	}
 
 	void LandscapeLineStart() {
@@ -467,8 +467,8 @@ public class BattleObject : MonoBehaviour {
 	}
 
 	void LandscapeLineUpdate() {
-		if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarClr && BattleManager.Bar < BattleManager.BarCnt ) SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.25f );
-		else if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarCnt ) SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
+		if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarClr && BattleManager.Bar < BattleManager.BarCnt ) SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.25f );
+		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar >= BattleManager.BarCnt ) SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
 		else SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
 	}
 
@@ -480,13 +480,13 @@ public class BattleObject : MonoBehaviour {
 		// The alpha step 0.0078125 is 1/128. Beat * 16 + Unit + 1 runs 1..128 across a bar, so the
 		// overlay fades fully in on the bar before BarClr or BarCnt and fully out on the bar
 		// itself.
-		if(      (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarClr - 1 )
+		if(      GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarClr - 1 )
 			SpriteRenderer.color = new Color( EdgeColors[ 8, 0 ].r, EdgeColors[ 8, 0 ].g, EdgeColors[ 8, 0 ].b, 0.0078125f * ( ( BattleManager.Beat * 16 ) + BattleManager.Unit + 1 ) );
-		else if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarClr )
+		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarClr )
 			SpriteRenderer.color = new Color( EdgeColors[ 8, 0 ].r, EdgeColors[ 8, 0 ].g, EdgeColors[ 8, 0 ].b, 0.0078125f * ( 128 - ( BattleManager.Beat * 16 ) - BattleManager.Unit - 1 ) );
-		else if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarCnt - 1 )
+		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarCnt - 1 )
 			SpriteRenderer.color = new Color( EdgeColors[ 9, 0 ].r, EdgeColors[ 9, 0 ].g, EdgeColors[ 9, 0 ].b, 0.0078125f * ( ( BattleManager.Beat * 16 ) + BattleManager.Unit + 1 ) );
-		else if( (int) GameSettings.Length == ( int ) GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarCnt )
+		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarCnt )
 			SpriteRenderer.color = new Color( EdgeColors[ 9, 0 ].r, EdgeColors[ 9, 0 ].g, EdgeColors[ 9, 0 ].b, 0.0078125f * ( 128 - ( BattleManager.Beat * 16 ) - BattleManager.Unit - 1 ) );
 		else SpriteRenderer.color = new Color( 0f, 0f, 0f, 0f );
 	}
@@ -502,7 +502,7 @@ public class BattleObject : MonoBehaviour {
 		if( Side == 0 ) {
 			if( BattleManager.LandscapeFlag == 0 || BattleManager.LandscapeFlag == 5 ) {
 				SpriteRenderer.color = new Color( 1f, 1f, 1f, 0f );
-			} else if( (int)GameSettings.Length == 0 ) {
+			} else if( GameSettings.Length == GameSettings.LengthEnum.half ) {
 				SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
 			} else if( GameSettings.Length == GameSettings.LengthEnum.full ) {
 				if(      BattleManager.Bar <= BattleManager.BarClr - 3 ) {
@@ -521,7 +521,7 @@ public class BattleObject : MonoBehaviour {
 		// Weather layer 1 is the inverse: it fades in after BarClr and fades out on bar BarCnt -
 		// 2.
 		if( Side == 1 ) {
-			if(      (int)GameSettings.Length == 0 ) {
+			if(      GameSettings.Length == GameSettings.LengthEnum.half ) {
 				SpriteRenderer.color = new Color( 1f, 1f, 1f, 0f );
 			} else if( GameSettings.Length == GameSettings.LengthEnum.full ) {
 				if(      BattleManager.Bar <= BattleManager.BarClr ) {
@@ -553,15 +553,15 @@ public class BattleObject : MonoBehaviour {
 			if( BattleManager.AfterEnd == 60 ) {
 				// With two human operators, any non-draw result plays Result0. Against AI, only
 				// the human's win does. AI against AI always plays Result1.
-				if(      ( int )GameSettings.Operator[ 0 ] == 0 && GameSettings.Operator[ 1 ] == GameSettings.OperatorEnum.player1 ) {
-					if( ( int )BattleManager.Result != 0 ) AudioSource.clip = AudioClip[ 0 ];
+				if(      GameSettings.Operator[ 0 ] == GameSettings.OperatorEnum.player0 && GameSettings.Operator[ 1 ] == GameSettings.OperatorEnum.player1 ) {
+					if( BattleManager.Result != BattleManager.ResultEnum.draw ) AudioSource.clip = AudioClip[ 0 ];
 					else AudioSource.clip = AudioClip[ 1 ];
 				}
-				else if( ( int )GameSettings.Operator[ 0 ] == 0 && GameSettings.Operator[ 1 ] == GameSettings.OperatorEnum.ai ) {
+				else if( GameSettings.Operator[ 0 ] == GameSettings.OperatorEnum.player0 && GameSettings.Operator[ 1 ] == GameSettings.OperatorEnum.ai ) {
 					if( BattleManager.Result == BattleManager.ResultEnum.operator0win ) AudioSource.clip = AudioClip[ 0 ];
 					else AudioSource.clip = AudioClip[ 1 ];
 				}
-				else if( GameSettings.Operator[ 0 ] == GameSettings.OperatorEnum.ai && ( int )GameSettings.Operator[ 1 ] == 0 ) {
+				else if( GameSettings.Operator[ 0 ] == GameSettings.OperatorEnum.ai && GameSettings.Operator[ 1 ] == GameSettings.OperatorEnum.player0 ) {
 					if( BattleManager.Result == BattleManager.ResultEnum.operator1win ) AudioSource.clip = AudioClip[ 0 ];
 					else AudioSource.clip = AudioClip[ 1 ];
 				}
@@ -957,8 +957,8 @@ public class BattleObject : MonoBehaviour {
 		if( Id >= 10 ) IsShadow = true;
 		SpriteRenderer = gameObject.GetComponent<SpriteRenderer>();
 		Sprite = new Sprite[6];
-		// A nonzero DifferentColor loads the underscore variants of the same sprite names.
-		if( GameSettings.DifferentColor[ Side ] == 0 ) {
+		// A DifferentColor other than None loads the underscore variants of the same sprite names.
+		if( GameSettings.DifferentColor[ Side ] == GameSettings.DifferentColorEnum.None ) {
 			Sprite[ 0 ] = Resources.Load< Sprite >( "Sprite/Character" + GameSettings.Character[ Side ] + "Newtral" );
 			Sprite[ 5 ] = Resources.Load< Sprite >( "Sprite/Character" + GameSettings.Character[ Side ] + "Damage" );
 			for( int i=0; i<4; i++ ) Sprite[ i + 1 ] = Resources.Load< Sprite >( "Sprite/Character" + GameSettings.Character[ Side ] + "Motion" + ( i + 1 ) );
@@ -1094,18 +1094,18 @@ public class BattleObject : MonoBehaviour {
 				cameraSize = 4.5f;
 				distance = new Vector3( 0f, 0f, 0f );
 			}
-			// Page 0 is the play view. PageChange 0..7 is the outgoing half of a transition, 8..15
+			// PageChange 0..7 is the outgoing half of a transition, 8..15
 			// the incoming half, and 16 means settled. The camera holds the wide 13.5 view first,
 			// then eases toward the play framing.
-			if(      ( int )BattleManager.Page == 0 && BattleManager.PageChange >= 0 && BattleManager.PageChange <= 7 ) {
+			if(      BattleManager.Page == BattleManager.PageEnum.Play && BattleManager.PageChange >= 0 && BattleManager.PageChange <= 7 ) {
 				gameObject.transform.position = new Vector3( 0f, 0f, 0f );
 				Camera.orthographicSize = 13.5f;
 			}
-			else if( ( int )BattleManager.Page == 0 && BattleManager.PageChange >= 8 && BattleManager.PageChange <= 15 ) {
+			else if( BattleManager.Page == BattleManager.PageEnum.Play && BattleManager.PageChange >= 8 && BattleManager.PageChange <= 15 ) {
 				gameObject.transform.position = new Vector3( distance.x / 8f * ( BattleManager.PageChange - 7 ), distance.y / 8f * ( BattleManager.PageChange - 7 ), 0f );
 				Camera.orthographicSize = 13.5f + ( cameraSize - 13.5f ) / 8f * ( BattleManager.PageChange - 7 );
 			}
-			else if( ( int )BattleManager.Page == 0 && BattleManager.PageChange == 16 ) {
+			else if( BattleManager.Page == BattleManager.PageEnum.Play && BattleManager.PageChange == 16 ) {
 				gameObject.transform.position = distance;
 				Camera.orthographicSize = cameraSize;
 			}
@@ -1180,15 +1180,15 @@ public class BattleObject : MonoBehaviour {
 			else if( BattleManager.Bar % 2 == 1 ) {
 				distance = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance * 1f, 0f, 0f );
 			}
-			if(      ( int )BattleManager.Page == 0 && BattleManager.PageChange >= 0 && BattleManager.PageChange <= 7 ) {
+			if(      BattleManager.Page == BattleManager.PageEnum.Play && BattleManager.PageChange >= 0 && BattleManager.PageChange <= 7 ) {
 				gameObject.transform.position = new Vector3( 0f, 0f, 0f );
 				Camera.orthographicSize = 13.5f;
 			}
-			else if( ( int )BattleManager.Page == 0 && BattleManager.PageChange >= 8 && BattleManager.PageChange <= 15 ) {
+			else if( BattleManager.Page == BattleManager.PageEnum.Play && BattleManager.PageChange >= 8 && BattleManager.PageChange <= 15 ) {
 				gameObject.transform.position = new Vector3( distance.x / 8f * ( BattleManager.PageChange - 7 ), distance.y / 8f * ( BattleManager.PageChange - 7 ), 0f );
 				Camera.orthographicSize = 13.5f + ( cameraSize - 13.5f ) / 8f * ( BattleManager.PageChange - 7 );
 			}
-			else if( ( int )BattleManager.Page == 0 && BattleManager.PageChange == 16 ) {
+			else if( BattleManager.Page == BattleManager.PageEnum.Play && BattleManager.PageChange == 16 ) {
 				gameObject.transform.position = distance;
 				Camera.orthographicSize = cameraSize;
 			}
@@ -1322,7 +1322,7 @@ public class BattleObject : MonoBehaviour {
 		RectTransform = gameObject.GetComponent<RectTransform>();
 		DefaultScale = RectTransform.sizeDelta;
 		Image = gameObject.GetComponent<Image>();
-		if( GameSettings.DifferentColor[ Side ] == 0 ) Image.sprite = Resources.Load<Sprite>("Sprite/Face" + GameSettings.Character[Side]);
+		if( GameSettings.DifferentColor[ Side ] == GameSettings.DifferentColorEnum.None ) Image.sprite = Resources.Load<Sprite>("Sprite/Face" + GameSettings.Character[Side]);
 		else                                          Image.sprite = Resources.Load<Sprite>("Sprite/Face_" + GameSettings.Character[Side]);
 	}
 
@@ -1799,9 +1799,9 @@ public class BattleObject : MonoBehaviour {
 			);
 		}
 		else if( BattleManager.AfterEnd == 136 ) { Image.color = new Color( 1f, 1f, 1f, GameSettings.CommonAlpha[ 2 ] ); RectTransform.sizeDelta = DefaultScale; }
-		// Result minus one equals Side for this side's win; Result 0 shows the draw sprite.
+		// Result minus one equals Side for this side's win; a draw shows the draw sprite.
 		if( ( int )BattleManager.Result - 1 == Side) Image.sprite = Sprite[ 0 ];
-		else if( ( int )BattleManager.Result == 0 ) Image.sprite = Sprite[ 2 ];
+		else if( BattleManager.Result == BattleManager.ResultEnum.draw ) Image.sprite = Sprite[ 2 ];
 		else Image.sprite = Sprite[ 1 ];
 	}
 
@@ -1832,26 +1832,26 @@ public class BattleObject : MonoBehaviour {
 		else if( GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.League ) {
 			if( !GameSettings.IsReplay ) {
 				if(      GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard ) Text.text = "スペシャルリーグ 第" + ( GameSettings.LeagueStage + 1 ) + "戦";
-				else if( ( int )GameSettings.LeagueDifficulty == 0 && GameSettings.EnableLeagueHard ) Text.text = "ベーシックリーグ 第" + ( GameSettings.LeagueStage + 1 ) + "戦";
-				else if( ( int )GameSettings.LeagueDifficulty == 0 && !GameSettings.EnableLeagueHard ) Text.text = "リーグファイト 第" + ( GameSettings.LeagueStage + 1 ) + "戦";
+				else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal && GameSettings.EnableLeagueHard ) Text.text = "ベーシックリーグ 第" + ( GameSettings.LeagueStage + 1 ) + "戦";
+				else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal && !GameSettings.EnableLeagueHard ) Text.text = "リーグファイト 第" + ( GameSettings.LeagueStage + 1 ) + "戦";
 			}
 			else if( GameSettings.IsReplay &&  GameSettings.IsLeagueWon ) {
 				// A replay after a won league shows the previous stage number, because LeagueStage
 				// has already moved on.
 				if(      GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard ) Text.text = "スペシャルリーグ 第" + ( GameSettings.LeagueStage + 1 - 1 ) + "戦 (リプレイ)";
-				else if( ( int )GameSettings.LeagueDifficulty == 0 && GameSettings.EnableLeagueHard ) Text.text = "ベーシックリーグ 第" + ( GameSettings.LeagueStage + 1 - 1 ) + "戦 (リプレイ)";
-				else if( ( int )GameSettings.LeagueDifficulty == 0 && !GameSettings.EnableLeagueHard ) Text.text = "リーグファイト 第" + ( GameSettings.LeagueStage + 1 - 1 ) + "戦 (リプレイ)";
+				else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal && GameSettings.EnableLeagueHard ) Text.text = "ベーシックリーグ 第" + ( GameSettings.LeagueStage + 1 - 1 ) + "戦 (リプレイ)";
+				else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal && !GameSettings.EnableLeagueHard ) Text.text = "リーグファイト 第" + ( GameSettings.LeagueStage + 1 - 1 ) + "戦 (リプレイ)";
 			}
 			else if( GameSettings.IsReplay && !GameSettings.IsLeagueWon ) {
 				if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard            ) Text.text = "スペシャルリーグ 第" + ( GameSettings.LeagueStage + 1 ) + "戦 (リプレイ)";
-				else if( ( int )GameSettings.LeagueDifficulty == 0 && GameSettings.EnableLeagueHard ) Text.text = "ベーシックリーグ 第" + ( GameSettings.LeagueStage + 1 ) + "戦 (リプレイ)";
-				else if( ( int )GameSettings.LeagueDifficulty == 0 && !GameSettings.EnableLeagueHard ) Text.text = "リーグファイト 第" + ( GameSettings.LeagueStage + 1 ) + "戦 (リプレイ)";
+				else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal && GameSettings.EnableLeagueHard ) Text.text = "ベーシックリーグ 第" + ( GameSettings.LeagueStage + 1 ) + "戦 (リプレイ)";
+				else if( GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal && !GameSettings.EnableLeagueHard ) Text.text = "リーグファイト 第" + ( GameSettings.LeagueStage + 1 ) + "戦 (リプレイ)";
 			}
 		}
 		else if( GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.Free || GameSettings.ApplicationStatus == GameSettings.ApplicationStatusEnum.Demo ) {
 			string[] operatorType = new string[ 2 ];
 			for( int i=0; i<2; i++ ) {
-				if(      ( int )GameSettings.Operator[ i ] == 0 ) operatorType[ i ] = "1P";
+				if(      GameSettings.Operator[ i ] == GameSettings.OperatorEnum.player0 ) operatorType[ i ] = "1P";
 			    else if( GameSettings.Operator[ i ] == GameSettings.OperatorEnum.player1 ) operatorType[ i ] = "2P";
 			    else if( GameSettings.Operator[ i ] == GameSettings.OperatorEnum.ai )      operatorType[ i ] = "AI (強さ" + ( 9 - GameSettings.AiSkill ) + ")";
 			}
