@@ -249,7 +249,6 @@ public class MenuObject : MonoBehaviour {
     /// character instead of the character itself.
     /// </summary>
     private bool IsShadow;
-    private string textasset;
     private Text Text;
     private Image Image;
     /// <summary>
@@ -1302,20 +1301,20 @@ public class MenuObject : MonoBehaviour {
                 // Cursor slot 4 is random, so slots 0–3 are characters 0–3 and slots 5–8 are
                 // characters 4–7. A non-zero DifferentColor[0] switches to the alternate set 8
                 // slots later.
-                if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p];
-                else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p - 1];
-                else if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p + 8];
-                else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[17];
-                else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
+                if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p];
+                else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1];
+                else if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p + 8];
+                else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[17];
+                else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
             }
 
             else if (MenuManager.Page == MenuManager.PageEnum.CharaGallery)
             {
                 // In the gallery the cursor steps through six poses per character, so Item0p / 6
                 // selects the character. Item0p 13 is character 2.
-                if ((int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p / 6];
-                else if ((int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p / 6 + 8];
+                if (GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p / 6];
+                else if (GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p / 6 + 8];
             }
         }
     }
@@ -1345,22 +1344,22 @@ public class MenuObject : MonoBehaviour {
         {
             if (Side == 0)
             {
-                if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p];
-                else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p - 1];
-                else if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p + 8];
-                else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[17];
-                else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
+                if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p];
+                else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1];
+                else if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p + 8];
+                else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[17];
+                else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
             }
             else if (Side == 1)
             {
                 // The second player's panel follows Item1p and the second player's colour setting.
-                if (MenuManager.Item1p < 4 && (int)GameSettings.DifferentColor[1] == 0) Image.sprite = Sprite[MenuManager.Item1p];
-                else if (MenuManager.Item1p == 4 && (int)GameSettings.DifferentColor[1] == 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item1p > 4 && (int)GameSettings.DifferentColor[1] == 0) Image.sprite = Sprite[MenuManager.Item1p - 1];
-                else if (MenuManager.Item1p < 4 && (int)GameSettings.DifferentColor[1] != 0) Image.sprite = Sprite[MenuManager.Item1p + 8];
-                else if (MenuManager.Item1p == 4 && (int)GameSettings.DifferentColor[1] != 0) Image.sprite = Sprite[17];
-                else if (MenuManager.Item1p > 4 && (int)GameSettings.DifferentColor[1] != 0) Image.sprite = Sprite[MenuManager.Item1p - 1 + 8];
+                if (MenuManager.Item1p < 4 && GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p];
+                else if (MenuManager.Item1p == 4 && GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item1p > 4 && GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p - 1];
+                else if (MenuManager.Item1p < 4 && GameSettings.DifferentColor[1] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p + 8];
+                else if (MenuManager.Item1p == 4 && GameSettings.DifferentColor[1] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[17];
+                else if (MenuManager.Item1p > 4 && GameSettings.DifferentColor[1] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p - 1 + 8];
             }
         }
     }
@@ -1402,13 +1401,13 @@ public class MenuObject : MonoBehaviour {
                 if (GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.Auto) Image.sprite = Sprite[MenuManager.Item0p % 8 + 8];
                 else Image.sprite = Sprite[(MenuManager.Item0p % 8)];
             }
-            else if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p];
-            else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[16];
-            else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p - 1];
+            else if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p];
+            else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+            else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1];
 
-            else if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p + 8];
-            else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[16];
-            else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
+            else if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p + 8];
+            else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+            else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
         }
     }
 
@@ -1437,21 +1436,21 @@ public class MenuObject : MonoBehaviour {
         {
             if (Side == 0)
             {
-                if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p];
-                else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p - 1];
-                else if (MenuManager.Item0p < 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p + 8];
-                else if (MenuManager.Item0p == 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item0p > 4 && (int)GameSettings.DifferentColor[0] != 0) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
+                if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p];
+                else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1];
+                else if (MenuManager.Item0p < 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p + 8];
+                else if (MenuManager.Item0p == 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item0p > 4 && GameSettings.DifferentColor[0] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p - 1 + 8];
             }
             else if (Side == 1)
             {
-                if (MenuManager.Item1p < 4 && (int)GameSettings.DifferentColor[1] == 0) Image.sprite = Sprite[MenuManager.Item1p];
-                else if (MenuManager.Item1p == 4 && (int)GameSettings.DifferentColor[1] == 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item1p > 4 && (int)GameSettings.DifferentColor[1] == 0) Image.sprite = Sprite[MenuManager.Item1p - 1];
-                else if (MenuManager.Item1p < 4 && (int)GameSettings.DifferentColor[1] != 0) Image.sprite = Sprite[MenuManager.Item1p + 8];
-                else if (MenuManager.Item1p == 4 && (int)GameSettings.DifferentColor[1] != 0) Image.sprite = Sprite[16];
-                else if (MenuManager.Item1p > 4 && (int)GameSettings.DifferentColor[1] != 0) Image.sprite = Sprite[MenuManager.Item1p - 1 + 8];
+                if (MenuManager.Item1p < 4 && GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p];
+                else if (MenuManager.Item1p == 4 && GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item1p > 4 && GameSettings.DifferentColor[1] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p - 1];
+                else if (MenuManager.Item1p < 4 && GameSettings.DifferentColor[1] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p + 8];
+                else if (MenuManager.Item1p == 4 && GameSettings.DifferentColor[1] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[16];
+                else if (MenuManager.Item1p > 4 && GameSettings.DifferentColor[1] != GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item1p - 1 + 8];
             }
         }
     }
@@ -1633,7 +1632,7 @@ public class MenuObject : MonoBehaviour {
 
         if (IsPage && MenuManager.PageChange >= 8)
         {
-            if ((int)GameSettings.DifferentColor[0] == 0) Image.sprite = Sprite[MenuManager.Item0p];
+            if (GameSettings.DifferentColor[0] == GameSettings.DifferentColorEnum.None) Image.sprite = Sprite[MenuManager.Item0p];
             else Image.sprite = Sprite[(MenuManager.Item0p) + 48];
             // SetNativeSize has to run before the squash below, because the squash multiplies the
             // sprite's native size. Otherwise the squash would compound every frame.
@@ -1815,11 +1814,11 @@ public class MenuObject : MonoBehaviour {
         if (IsPage && MenuManager.PageChange == 16) Image.color = new Color(1, 1, 1, 1);
         if (!IsPage && MenuManager.PageChange == 16) Image.color = new Color(1, 1, 1, 0);
 
-        // Sprite 0, 1 and 2 follow the operator setting for this side. Operator value 0 gets
+        // Sprite 0, 1 and 2 follow the operator setting for this side. player0 gets
         // sprite 0, player1 sprite 1 and ai sprite 2.
         if (IsPage && MenuManager.PageChange >= 8)
         {
-            if ((int)GameSettings.Operator[Side] == 0) Image.sprite = Sprite[0];
+            if (GameSettings.Operator[Side] == GameSettings.OperatorEnum.player0) Image.sprite = Sprite[0];
             else if (GameSettings.Operator[Side] == GameSettings.OperatorEnum.player1) Image.sprite = Sprite[1];
             else if (GameSettings.Operator[Side] == GameSettings.OperatorEnum.ai) Image.sprite = Sprite[2];
 
@@ -1898,7 +1897,7 @@ public class MenuObject : MonoBehaviour {
 
         if (IsPage && MenuManager.PageChange >= 8)
         {
-            if ((int)GameSettings.LeagueDifficulty == 0)
+            if (GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal)
                 Text.text = Knowledges[(2 * (GameSettings.LeagueStage - 1)) + Side];
             else if (GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard)
                 Text.text = Knowledges[(2 * (GameSettings.LeagueStage - 1)) + Side + 12];
@@ -1909,7 +1908,6 @@ public class MenuObject : MonoBehaviour {
     void TextTopLeftStart()
     {
         Text = gameObject.GetComponent<Text>();
-        textasset = Resources.Load<TextAsset>("TextAsset/TrackLength").text;
     }
     void TextTopLeftUpdate()
     {
@@ -2065,7 +2063,6 @@ public class MenuObject : MonoBehaviour {
     void TextTopRightStart()
     {
         Text = gameObject.GetComponent<Text>();
-        textasset = Resources.Load<TextAsset>("TextAsset/TrackLength").text;
     }
     void TextTopRightUpdate()
     {
@@ -2205,7 +2202,6 @@ public class MenuObject : MonoBehaviour {
         }
         if (!IsPage && MenuManager.PageChange == 16) Text.color = new Color(1, 1, 1, 0);
 
-        string[] rolls = { "技1と決定", "技2と取消", "技3", "技4", "中断", "上", "下", "左", "右" };
         string[] fulls = { "", " FULL" };
         if (IsPage && MenuManager.PageChange >= 8)
         {
@@ -2290,12 +2286,12 @@ public class MenuObject : MonoBehaviour {
             {
                 // Item0p here is the key-config step 0–8, naming the action whose key is being
                 // asked for.
-                Text.text = "「1Pの" + rolls[MenuManager.Item0p] + "」として使いたいキーを押してください。";
+                Text.text = "「1Pの" + KeyRoll[MenuManager.Item0p] + "」として使いたいキーを押してください。";
             }
 
             if (MenuManager.Page == MenuManager.PageEnum.KeyConfig2)
             {
-                Text.text = "「2Pの" + rolls[MenuManager.Item0p] + "」として使いたいキーを押してください。";
+                Text.text = "「2Pの" + KeyRoll[MenuManager.Item0p] + "」として使いたいキーを押してください。";
             }
 
             if (MenuManager.Page == MenuManager.PageEnum.TutorialConfirm)
@@ -2634,14 +2630,14 @@ public class MenuObject : MonoBehaviour {
                 // Before the hard league is enabled, the generic league name is used without a
                 // difficulty label.
                 if (!GameSettings.EnableLeagueHard) Text.text = "リーグファイト キャラクター選択";
-                else if ((int)GameSettings.LeagueDifficulty == 0) Text.text = "ベーシックリーグ キャラクター選択";
+                else if (GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal) Text.text = "ベーシックリーグ キャラクター選択";
                 else if (GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard) Text.text = "スペシャルリーグ キャラクター選択";
             }
 
             else if (MenuManager.Page == MenuManager.PageEnum.LeagueMain)
             {
                 if (!GameSettings.EnableLeagueHard) Text.text = "リーグファイト";
-                else if ((int)GameSettings.LeagueDifficulty == 0) Text.text = "ベーシックリーグ";
+                else if (GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Normal) Text.text = "ベーシックリーグ";
                 else if (GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard) Text.text = "スペシャルリーグ";
             }
 
@@ -2667,9 +2663,9 @@ public class MenuObject : MonoBehaviour {
 
         if (IsPage && MenuManager.PageChange >= 8)
         {
-            // Operator value 0 prints 1P and player1 prints 2P, so the enum's first two members
+            // player0 prints 1P and player1 prints 2P, so the enum's first two members
             // are shown one number apart from their names.
-            if ((int)GameSettings.Operator[Side] == 0) Text.text = "1P";
+            if (GameSettings.Operator[Side] == GameSettings.OperatorEnum.player0) Text.text = "1P";
             else if (GameSettings.Operator[Side] == GameSettings.OperatorEnum.player1) Text.text = "2P";
             else if (GameSettings.Operator[Side] == GameSettings.OperatorEnum.ai) Text.text = "AI";
         }
