@@ -199,7 +199,6 @@ public class GameSettings : MonoBehaviour
 	{
 		int LimitScore = 0;
 		int LimitScoreMax = 0;
-		string Stoic = string.Empty;
 		// Sums the spans of all eight tracks except the one at index Character, so an out-of-range
 		// Character sums all eight.
 		for (int i = 0; i < 8; i++)
@@ -225,33 +224,27 @@ public class GameSettings : MonoBehaviour
 		// also 0.
 		if(Score == 0)
 		{
-			Stoic = string.Empty;
-			return Stoic;
+			return string.Empty;
 		}
 		else if (Score == LimitScoreMax)
 		{
-			Stoic = " (PERFECT!!)";
-			return Stoic;
+			return " (PERFECT!!)";
 		}
 		else if (Score >= LimitScoreMax / 100 * 99)
 		{
-			Stoic = " (ランク S+++)";
-			return Stoic;
+			return " (ランク S+++)";
 		}
 		else if (Score >= LimitScoreMax / 20 * 19)
 		{
-			Stoic = " (ランク S++)";
-			return Stoic;
+			return " (ランク S++)";
 		}
 		else if (Score > LimitScoreMax / 20 * 12)
 		{
-			Stoic = " (ランク S+)";
-			return Stoic;
+			return " (ランク S+)";
 		}
 		else
 		{
-			Stoic = " (ランク S)";
-			return Stoic;
+			return " (ランク S)";
 		}
 	}
 }
