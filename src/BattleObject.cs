@@ -937,7 +937,7 @@ public class BattleObject : MonoBehaviour {
 			SpriteRenderer.sprite = Sprite[ 1 ];
 			// This is the same halving recovery as the main character, at a quarter of the stretch
 			// amplitude.
-			gameObject.transform.localScale = new Vector3( DefaultScale.x + GameSettings.ChatacterStretChMaxMotion / 4f, DefaultScale.y - GameSettings.ChatacterStretChMaxMotion / 4f, DefaultScale.z );
+			gameObject.transform.localScale = new Vector3( DefaultScale.x + GameSettings.CharacterStretchMaxMotion / 4f, DefaultScale.y - GameSettings.CharacterStretchMaxMotion / 4f, DefaultScale.z );
 			for( int i=0; i< BattleManager.TotalUnit - BattleManager.MotionStart[ 0 ]; i++ )
 				gameObject.transform.localScale = new Vector3( gameObject.transform.localScale.x + ( DefaultScale.x - gameObject.transform.localScale.x ) / 2, gameObject.transform.localScale.y + ( DefaultScale.y - gameObject.transform.localScale.y ) / 2, DefaultScale.z );
 	    }
@@ -1008,9 +1008,9 @@ public class BattleObject : MonoBehaviour {
 			gameObject.transform.localScale = new Vector3( 1f, 1f, 1f );
 		} else if( BattleManager.MotionType[ Side ] != 0 && BattleManager.TotalUnit - BattleManager.MotionStart[ Side ] <= 11 ) {
 			SpriteRenderer.sprite = Sprite[ BattleManager.MotionType[ Side ] ];
-			// The motion starts squashed by ChatacterStretChMaxMotion. Each elapsed unit halves
+			// The motion starts squashed by CharacterStretchMaxMotion. Each elapsed unit halves
 			// the deviation from scale 1, so after 4 units about 1/16 remains.
-			gameObject.transform.localScale = new Vector3( 1f + ( GameSettings.ChatacterStretChMaxMotion ), 1f - ( GameSettings.ChatacterStretChMaxMotion ), 1f );
+			gameObject.transform.localScale = new Vector3( 1f + ( GameSettings.CharacterStretchMaxMotion ), 1f - ( GameSettings.CharacterStretchMaxMotion ), 1f );
 			for( int i=0; i < BattleManager.TotalUnit - BattleManager.MotionStart[ Side ]; i++ )
 				gameObject.transform.localScale = new Vector3( gameObject.transform.localScale.x + ( 1f - gameObject.transform.localScale.x ) / 2, gameObject.transform.localScale.y + ( 1f - gameObject.transform.localScale.y ) / 2, 1f );
 	    }

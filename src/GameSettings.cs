@@ -181,8 +181,8 @@ public class GameSettings : MonoBehaviour
 
 	public static LevelChangeEnum[] LevelChange = new LevelChangeEnum[2];
 
-	public static float ChatacterStretChMaxMotion = 1f / 16f * 3f;
-	public static float ChatacterStretChMaxNewtral = 1f / 16f;
+	public static float CharacterStretchMaxMotion = 1f / 16f * 3f;
+	public static float CharacterStretchMaxNeutral = 1f / 16f;
 
 	//Battle:Miracle
 	public static int[] CharacterBack = new int[6];
