@@ -263,108 +263,108 @@ public class BattleManager : MonoBehaviour {
 			}
 		}
 
-		bool[,] _InputKeybord = new bool[2,9];
+		bool[,] keyDown = new bool[2,9];
 		for(int w=0;w < 2;w++){
 			for(int e=0;e < 9;e++){
 				if(GameSettings.KeyConfig[w,e] < 1000 && Input.GetKeyDown((KeyCode)GameSettings.KeyConfig[w,e])){
-					_InputKeybord[w,e] = true;
+					keyDown[w,e] = true;
 				}
 				//1000以上は軸入力。百の位がジョイスティック番号、十の位が軸番号、一の位が方向（0は-1、1は1）
 				if(GameSettings.KeyConfig[w,e] >= 1000 && GameSettings.KeyConfig[w,e] % 10 == 0 && AxisDown [(GameSettings.KeyConfig[w,e] % 1000 / 100)-1,(GameSettings.KeyConfig[w,e] % 100 / 10)-1] == -1){
-					_InputKeybord[w,e] = true;
+					keyDown[w,e] = true;
 				}
 				if(GameSettings.KeyConfig[w,e] >= 1000 && GameSettings.KeyConfig[w,e] % 10 == 1 && AxisDown [(GameSettings.KeyConfig[w,e] % 1000 / 100)-1,(GameSettings.KeyConfig[w,e] % 100 / 10)-1] == 1){
-					_InputKeybord[w,e] = true;
+					keyDown[w,e] = true;
 				}
 			}
 		}
 
-		if(_InputKeybord[0,0]){
+		if(keyDown[0,0]){
 			InputA[0] = true;
 		}else{
 			InputA[0] = false;
 		}
-		if(_InputKeybord[0,1]){
+		if(keyDown[0,1]){
 			InputB[0] = true;
 		}else{
 			InputB[0] = false;
 		}
-		if(_InputKeybord[0,2]){
+		if(keyDown[0,2]){
 			InputX[0] = true;
 		}else{
 			InputX[0] = false;
 		}
-		if(_InputKeybord[0,3]){
+		if(keyDown[0,3]){
 			InputY[0] = true;
 		}else{
 			InputY[0] = false;
 		}
-		if(_InputKeybord[0,4]){
+		if(keyDown[0,4]){
 			InputPause[0] = true;
 		}else{
 			InputPause[0] = false;
 		}
-		if(_InputKeybord[0,5]){
+		if(keyDown[0,5]){
 			InputUp[0] = true;
 		}else{
 			InputUp[0] = false;
 		}
-		if(_InputKeybord[0,6]){
+		if(keyDown[0,6]){
 			InputDown[0] = true;
 		}else{
 			InputDown[0] = false;
 		}
-		if(_InputKeybord[0,7]){
+		if(keyDown[0,7]){
 			InputLeft[0] = true;
 		}else{
 			InputLeft[0] = false;
 		}
-		if(_InputKeybord[0,8]){
+		if(keyDown[0,8]){
 			InputRight[0] = true;
 		}else{
 			InputRight[0] = false;
 		}
-		if(_InputKeybord[1,0]){
+		if(keyDown[1,0]){
 			InputA[1] = true;
 		}else{
 			InputA[1] = false;
 		}
-		if(_InputKeybord[1,1]){
+		if(keyDown[1,1]){
 			InputB[1] = true;
 		}else{
 			InputB[1] = false;
 		}
-		if(_InputKeybord[1,2]){
+		if(keyDown[1,2]){
 			InputX[1] = true;
 		}else{
 			InputX[1] = false;
 		}
-		if(_InputKeybord[1,3]){
+		if(keyDown[1,3]){
 			InputY[1] = true;
 		}else{
 			InputY[1] = false;
 		}
-		if(_InputKeybord[1,4]){
+		if(keyDown[1,4]){
 			InputPause[1] = true;
 		}else{
 			InputPause[1] = false;
 		}
-		if(_InputKeybord[1,5]){
+		if(keyDown[1,5]){
 			InputUp[1] = true;
 		}else{
 			InputUp[1] = false;
 		}
-		if(_InputKeybord[1,6]){
+		if(keyDown[1,6]){
 			InputDown[1] = true;
 		}else{
 			InputDown[1] = false;
 		}
-		if(_InputKeybord[1,7]){
+		if(keyDown[1,7]){
 			InputLeft[1] = true;
 		}else{
 			InputLeft[1] = false;
 		}
-		if(_InputKeybord[1,8]){
+		if(keyDown[1,8]){
 			InputRight[1] = true;
 		}else{
 			InputRight[1] = false;
@@ -390,7 +390,7 @@ public class BattleManager : MonoBehaviour {
 		InputAnyConfiguredKey = false;
 		for(int q = 0 ; q < 2 ; q++){
 			for(int w = 0 ; w < 9 ; w++){
-				if (_InputKeybord [q, w] && !InputAnyConfiguredKey) {
+				if (keyDown [q, w] && !InputAnyConfiguredKey) {
 					InputAnyConfiguredKey = true;
 				}
 			}
