@@ -277,7 +277,7 @@ public class MenuObject : MonoBehaviour {
     /// frame.
     /// </summary>
     private bool IsLocked;
-    private string mytext;
+    private string loadedText;
 
     private string[] CharacterProfile;
     /// <summary>
@@ -367,10 +367,10 @@ public class MenuObject : MonoBehaviour {
     /// One name per playable character (8). It is indexed by character number, not by the 9-slot
     /// select cursor, which has a random slot at position 4.
     /// </summary>
-    private string[] namesonly = { "Rabis", "Eri", "Honoka", "Akira&Manu", "Zero", "Lisa", "Doctor", "65535" };
+    private string[] characterNames = { "Rabis", "Eri", "Honoka", "Akira&Manu", "Zero", "Lisa", "Doctor", "65535" };
     /// <summary>
     /// Nine entries indexed by the select cursor itself. Position 4 is the random slot, so
-    /// characters after it sit one place later here than in namesonly.
+    /// characters after it sit one place later here than in characterNames.
     /// </summary>
     private string[] names = { "今をときめくアイドルJK Rabis", "報われぬ天才ミュージシャン Eri", "古都育ちのお嬢様 Honoka", "不屈の波動使いコンビ Akira&Manu", "ランダム", "ポジティブ思考の美大生 Zero", "魅惑の航空アテンダント Lisa", "謎多き発明家JK Doctor", "兵器レベルのメイドロボ 65535" };
     /// <summary>
@@ -1981,22 +1981,22 @@ public class MenuObject : MonoBehaviour {
 
             if (MenuManager.Page == MenuManager.PageEnum.FreeFinal)
             {
-                string[] lc = new string[] { "自動", "ずっとEASY", "ずっとNORMAL", "ずっとHARD" };
-                string[] ab = new string[] { "ランダム", "ずっと技1", "ずっと技2", "ずっと技3", "ずっと技4" };
+                string[] levelChanges = new string[] { "自動", "ずっとEASY", "ずっとNORMAL", "ずっとHARD" };
+                string[] aiBehaviours = new string[] { "ランダム", "ずっと技1", "ずっと技2", "ずっと技3", "ずっと技4" };
                 // AI settings are listed only when at least one side is run by the AI.
                 if (GameSettings.Operator[0] != GameSettings.OperatorEnum.ai && GameSettings.Operator[1] != GameSettings.OperatorEnum.ai)
-                { Text.text = "超OK\nレベルの変化(先攻) : " + lc[(int)GameSettings.LevelChange[0]] + "\nレベルの変化(後攻) : " + lc[(int)GameSettings.LevelChange[1]]; }
+                { Text.text = "超OK\nレベルの変化(先攻) : " + levelChanges[(int)GameSettings.LevelChange[0]] + "\nレベルの変化(後攻) : " + levelChanges[(int)GameSettings.LevelChange[1]]; }
                 else
-                { Text.text = "超OK\nレベルの変化(先攻) : " + lc[(int)GameSettings.LevelChange[0]] + "\nレベルの変化(後攻) : " + lc[(int)GameSettings.LevelChange[1]] + "\nAIの強さ : " + (9 - GameSettings.AiSkill) + "\nAIの行動 : " + ab[(int)GameSettings.AiBehaviour]; }
+                { Text.text = "超OK\nレベルの変化(先攻) : " + levelChanges[(int)GameSettings.LevelChange[0]] + "\nレベルの変化(後攻) : " + levelChanges[(int)GameSettings.LevelChange[1]] + "\nAIの強さ : " + (9 - GameSettings.AiSkill) + "\nAIの行動 : " + aiBehaviours[(int)GameSettings.AiBehaviour]; }
             }
 
             if(MenuManager.Page==MenuManager.PageEnum.PreferenceIndex)
             {
-                string[] wc = new string[] { "640x360", "960x540", "1280x720", "1600x900", "1920x1080"};
-                string[] wt = new string[] { "ウインドウ", "フルスクリーン" };
+                string[] windowSizes = new string[] { "640x360", "960x540", "1280x720", "1600x900", "1920x1080"};
+                string[] windowTypes = new string[] { "ウインドウ", "フルスクリーン" };
                 // Both indexes are enum values used as positions in the local label arrays. The
                 // arrays must keep the enum's order.
-                Text.text = "ウインドウサイズ : " + wc[(int)GameSettings.WindowSize] + "\nウインドウタイプ : " + wt[(int)GameSettings.WindowType] + "\nキーコンフィグ";
+                Text.text = "ウインドウサイズ : " + windowSizes[(int)GameSettings.WindowSize] + "\nウインドウタイプ : " + windowTypes[(int)GameSettings.WindowType] + "\nキーコンフィグ";
             }
 
             if (MenuManager.Page == MenuManager.PageEnum.KeyConfigView)
@@ -2100,7 +2100,7 @@ public class MenuObject : MonoBehaviour {
     void TextCharaGalleryStart()
     {
         Text = gameObject.GetComponent<Text>();
-        mytext = Resources.Load<TextAsset>("TextAsset/ArtsGuide").text;
+        loadedText = Resources.Load<TextAsset>("TextAsset/ArtsGuide").text;
     }
     void TextCharaGalleryUpdate()
     {
@@ -2124,15 +2124,15 @@ public class MenuObject : MonoBehaviour {
             {
                 // ArtsGuide holds one line per gallery entry (48), in the same order as the sprite
                 // array.
-                Text.text = mytext.Split('\n')[MenuManager.Item0p];
+                Text.text = loadedText.Split('\n')[MenuManager.Item0p];
             }
             else
             {
                 // The hint mentions either league once the hard league is enabled.
                 if (!GameSettings.EnableLeagueHard)
-                    Text.text = namesonly[MenuManager.Item0p / 6] + "でリーグファイトをクリアで解禁！";
+                    Text.text = characterNames[MenuManager.Item0p / 6] + "でリーグファイトをクリアで解禁！";
                 else
-                    Text.text = namesonly[MenuManager.Item0p / 6] + "でリーグファイト(どちらでも)をクリアで解禁！";
+                    Text.text = characterNames[MenuManager.Item0p / 6] + "でリーグファイト(どちらでも)をクリアで解禁！";
             }
         }
     }
@@ -2141,7 +2141,7 @@ public class MenuObject : MonoBehaviour {
     void TextMiddleStart()
     {
         Text = gameObject.GetComponent<Text>();
-        mytext = Resources.Load<TextAsset>("TextAsset/TrackLength").text;
+        loadedText = Resources.Load<TextAsset>("TextAsset/TrackLength").text;
     }
     void TextMiddleUpdate()
     {
@@ -2211,8 +2211,8 @@ public class MenuObject : MonoBehaviour {
             int cut = 0;
             // This runs on every page that shows this text. When Item0p is 16 or more, neither
             // formula runs and cut stays 0.
-            if (MenuManager.Item0p / 8 == 0) cut = int.Parse(mytext.Split('\n')[MenuManager.Item0p % 8].Split(',')[3]) - int.Parse(mytext.Split('\n')[MenuManager.Item0p % 8].Split(',')[2]);
-            if (MenuManager.Item0p / 8 == 1) cut = int.Parse(mytext.Split('\n')[MenuManager.Item0p % 8].Split(',')[4]) - int.Parse(mytext.Split('\n')[MenuManager.Item0p % 8].Split(',')[2]);
+            if (MenuManager.Item0p / 8 == 0) cut = int.Parse(loadedText.Split('\n')[MenuManager.Item0p % 8].Split(',')[3]) - int.Parse(loadedText.Split('\n')[MenuManager.Item0p % 8].Split(',')[2]);
+            if (MenuManager.Item0p / 8 == 1) cut = int.Parse(loadedText.Split('\n')[MenuManager.Item0p % 8].Split(',')[4]) - int.Parse(loadedText.Split('\n')[MenuManager.Item0p % 8].Split(',')[2]);
 
             if (MenuManager.Page == MenuManager.PageEnum.FreeTrackSelect)
             {
@@ -2373,9 +2373,9 @@ public class MenuObject : MonoBehaviour {
                 // Checked from the largest unlock down. Only one message shows, and each one
                 // already includes the smaller news below it.
                 if (MenuManager.TimingLeagueHardUnlock)
-                    Text.text = "スペシャルリーグに挑戦できるようになりました！\nキャラギャラリーで" + namesonly[GameSettings.LeagueCharacter] + "が見られるようになりました！\nハイスコアを更新しました！";
+                    Text.text = "スペシャルリーグに挑戦できるようになりました！\nキャラギャラリーで" + characterNames[GameSettings.LeagueCharacter] + "が見られるようになりました！\nハイスコアを更新しました！";
                 else if (MenuManager.TimingCharaGalleryUnlock)
-                    Text.text = "キャラギャラリーで" + namesonly[GameSettings.LeagueCharacter] + "が見られるようになりました！\nハイスコアを更新しました！";
+                    Text.text = "キャラギャラリーで" + characterNames[GameSettings.LeagueCharacter] + "が見られるようになりました！\nハイスコアを更新しました！";
                 else if (MenuManager.TimingNewRecord)
                     Text.text = "ハイスコアを更新しました！";
             }
