@@ -230,35 +230,35 @@ public class BattleObject : MonoBehaviour {
 			// 128 + Beat * 16 + Unit runs from 0 to 511. At 7.5390625 per unit, the line moves
 			// left by at most about 3852 at the last unit of the group. It snaps back when the
 			// next group starts.
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 2 ) {
 			Image.sprite = Sprite[ 1 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 4 ) {
 			Image.sprite = Sprite[ 2 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 5 ) {
 			Image.sprite = Sprite[ 3 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 7 ) {
 			Image.sprite = Sprite[ 4 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 8 ) {
 			Image.sprite = Sprite[ 5 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 10 ) {
 			Image.sprite = Sprite[ 6 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else if( BattleManager.Bar / 4 == 11 ) {
 			Image.sprite = Sprite[ 7 ];
-			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * 128 + BattleManager.Beat * 16 + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
+			RectTransform.anchoredPosition = new Vector3( DefaultPosition.x - 7.5390625f * ( ( BattleManager.Bar % 4 ) * BattleManager.UnitPerBar + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit ), DefaultPosition.y, DefaultPosition.z );
 		}
 		else Image.color = new Color( 1f, 1f, 1f, 0f );
 		if( Image.color == new Color( 1f, 1f, 1f, 1f ) && GameSettings.LeagueDifficulty == GameSettings.LeagueDifficultyEnum.Hard ) Image.color = new Color( 1f, 1f, 1f, 0.5f );
@@ -481,13 +481,13 @@ public class BattleObject : MonoBehaviour {
 		// overlay fades fully in on the bar before BarClr or BarCnt and fully out on the bar
 		// itself.
 		if(      GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarClr - 1 )
-			SpriteRenderer.color = new Color( EdgeColors[ 8, 0 ].r, EdgeColors[ 8, 0 ].g, EdgeColors[ 8, 0 ].b, 0.0078125f * ( ( BattleManager.Beat * 16 ) + BattleManager.Unit + 1 ) );
+			SpriteRenderer.color = new Color( EdgeColors[ 8, 0 ].r, EdgeColors[ 8, 0 ].g, EdgeColors[ 8, 0 ].b, 0.0078125f * ( ( BattleManager.Beat * BattleManager.UnitPerBeat ) + BattleManager.Unit + 1 ) );
 		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarClr )
-			SpriteRenderer.color = new Color( EdgeColors[ 8, 0 ].r, EdgeColors[ 8, 0 ].g, EdgeColors[ 8, 0 ].b, 0.0078125f * ( 128 - ( BattleManager.Beat * 16 ) - BattleManager.Unit - 1 ) );
+			SpriteRenderer.color = new Color( EdgeColors[ 8, 0 ].r, EdgeColors[ 8, 0 ].g, EdgeColors[ 8, 0 ].b, 0.0078125f * ( BattleManager.UnitPerBar - ( BattleManager.Beat * BattleManager.UnitPerBeat ) - BattleManager.Unit - 1 ) );
 		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarCnt - 1 )
-			SpriteRenderer.color = new Color( EdgeColors[ 9, 0 ].r, EdgeColors[ 9, 0 ].g, EdgeColors[ 9, 0 ].b, 0.0078125f * ( ( BattleManager.Beat * 16 ) + BattleManager.Unit + 1 ) );
+			SpriteRenderer.color = new Color( EdgeColors[ 9, 0 ].r, EdgeColors[ 9, 0 ].g, EdgeColors[ 9, 0 ].b, 0.0078125f * ( ( BattleManager.Beat * BattleManager.UnitPerBeat ) + BattleManager.Unit + 1 ) );
 		else if( GameSettings.Length == GameSettings.LengthEnum.full && BattleManager.Bar == BattleManager.BarCnt )
-			SpriteRenderer.color = new Color( EdgeColors[ 9, 0 ].r, EdgeColors[ 9, 0 ].g, EdgeColors[ 9, 0 ].b, 0.0078125f * ( 128 - ( BattleManager.Beat * 16 ) - BattleManager.Unit - 1 ) );
+			SpriteRenderer.color = new Color( EdgeColors[ 9, 0 ].r, EdgeColors[ 9, 0 ].g, EdgeColors[ 9, 0 ].b, 0.0078125f * ( BattleManager.UnitPerBar - ( BattleManager.Beat * BattleManager.UnitPerBeat ) - BattleManager.Unit - 1 ) );
 		else SpriteRenderer.color = new Color( 0f, 0f, 0f, 0f );
 	}
 
@@ -508,11 +508,11 @@ public class BattleObject : MonoBehaviour {
 				if(      BattleManager.Bar <= BattleManager.BarClr - 3 ) {
 					SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
 				} else if( BattleManager.Bar == BattleManager.BarClr - 2 ) {
-					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( 128 - ( BattleManager.Beat * 16 ) - BattleManager.Unit - 1 ) );
+					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( BattleManager.UnitPerBar - ( BattleManager.Beat * BattleManager.UnitPerBeat ) - BattleManager.Unit - 1 ) );
 				} else if( BattleManager.Bar >= BattleManager.BarClr - 1  && BattleManager.Bar <= BattleManager.BarCnt ) {
 					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0f );
 				} else if( BattleManager.Bar == BattleManager.BarCnt + 1 ) {
-					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( ( BattleManager.Beat * 16 ) + BattleManager.Unit + 1 ) );
+					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( ( BattleManager.Beat * BattleManager.UnitPerBeat ) + BattleManager.Unit + 1 ) );
 				} else if( BattleManager.Bar >= BattleManager.BarCnt + 2 ) {
 					SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
 				}
@@ -527,11 +527,11 @@ public class BattleObject : MonoBehaviour {
 				if(      BattleManager.Bar <= BattleManager.BarClr ) {
 					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0f );
 				} else if( BattleManager.Bar == BattleManager.BarClr + 1 ) {
-					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( ( BattleManager.Beat * 16 ) + BattleManager.Unit + 1 ) );
+					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( ( BattleManager.Beat * BattleManager.UnitPerBeat ) + BattleManager.Unit + 1 ) );
 				} else if( BattleManager.Bar >= BattleManager.BarClr + 2 && BattleManager.Bar <= BattleManager.BarCnt - 3 ) {
 					SpriteRenderer.color = new Color( 1f, 1f, 1f, 1f );
 				} else if( BattleManager.Bar == BattleManager.BarCnt - 2 ) {
-					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( 128 - ( BattleManager.Beat * 16 ) - BattleManager.Unit - 1 ) );
+					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0.0078125f * ( BattleManager.UnitPerBar - ( BattleManager.Beat * BattleManager.UnitPerBeat ) - BattleManager.Unit - 1 ) );
 				} else if( BattleManager.Bar >= BattleManager.BarCnt - 1 ) {
 					SpriteRenderer.color = new Color( 1f, 1f, 1f, 0f );
 				}
@@ -1139,39 +1139,39 @@ public class BattleObject : MonoBehaviour {
 			// - CharacterDistance, odd bars on PointNow + CharacterDistance. In the last 4 units
 			// of a bar (TotalUnit % 128 >= 124) and the first 4 of the next (<= 3) it swings to
 			// the other side.
-			if(      BattleManager.TotalUnit % 128 <= 3 && BattleManager.Bar % 2 == 0 && BattleManager.Bar == BattleManager.BarSby ) {
+			if(      BattleManager.TotalUnit % BattleManager.UnitPerBar <= 3 && BattleManager.Bar % 2 == 0 && BattleManager.Bar == BattleManager.BarSby ) {
 				distance = new Vector3( 0f, 0f, 0f );
 				// Each pass halves the remaining gap to the target. After n passes the gap is
 				// 1/2^n of the start, so unit 3 leaves 1/16 of it.
-				for( int i=0; i < BattleManager.TotalUnit % 128 + 1; i++ )
+				for( int i=0; i < BattleManager.TotalUnit % BattleManager.UnitPerBar + 1; i++ )
 					distance = new Vector3( distance.x + ( BattleManager.PointNow + GameSettings.CharacterDistance * -1f - distance.x ) / 2f, distance.y, distance.z );
 			}
-			else if( BattleManager.TotalUnit % 128 >= 124 && BattleManager.Bar % 2 == 1 && BattleManager.Bar == BattleManager.BarEnd - 1 ) {
+			else if( BattleManager.TotalUnit % BattleManager.UnitPerBar >= 124 && BattleManager.Bar % 2 == 1 && BattleManager.Bar == BattleManager.BarEnd - 1 ) {
 				distance = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance * 1f, 0f, 0f );
-				for( int i=0; i < BattleManager.TotalUnit % 128 - 123; i++ )
+				for( int i=0; i < BattleManager.TotalUnit % BattleManager.UnitPerBar - 123; i++ )
 					distance = new Vector3( distance.x + ( BattleManager.PointNow - distance.x ) / 2f, distance.y, distance.z );
 			}
-			else if( BattleManager.TotalUnit % 128 >= 124 && BattleManager.Bar % 2 == 0 ) {
+			else if( BattleManager.TotalUnit % BattleManager.UnitPerBar >= 124 && BattleManager.Bar % 2 == 0 ) {
 				distance = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance * -1f, 0f, 0f );
-				for( int i=0; i < BattleManager.TotalUnit % 128 - 123; i++ )
+				for( int i=0; i < BattleManager.TotalUnit % BattleManager.UnitPerBar - 123; i++ )
 					distance = new Vector3( distance.x + ( BattleManager.PointNow + GameSettings.CharacterDistance * 1f - distance.x ) / 2f, distance.y, distance.z );
 			}
-			else if( BattleManager.TotalUnit % 128 <= 3 && BattleManager.Bar % 2 == 1 ) {
+			else if( BattleManager.TotalUnit % BattleManager.UnitPerBar <= 3 && BattleManager.Bar % 2 == 1 ) {
 				distance = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance * -1f, 0f, 0f );
 				// The extra 4 passes carry on the halving begun in the last 4 units of the
 				// previous bar. This keeps the swing continuous across the bar line instead of
 				// restarting from the far side.
-				for( int i=0; i < BattleManager.TotalUnit % 128 + 1 + 4; i++ )
+				for( int i=0; i < BattleManager.TotalUnit % BattleManager.UnitPerBar + 1 + 4; i++ )
 					distance = new Vector3( distance.x + ( BattleManager.PointNow + GameSettings.CharacterDistance * 1f - distance.x ) / 2f, distance.y, distance.z );
 			}
-			else if( BattleManager.TotalUnit % 128 >= 124 && BattleManager.Bar % 2 == 1 ) {
+			else if( BattleManager.TotalUnit % BattleManager.UnitPerBar >= 124 && BattleManager.Bar % 2 == 1 ) {
 				distance = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance * 1f, 0f, 0f );
-				for( int i=0; i < BattleManager.TotalUnit % 128 - 123; i++ )
+				for( int i=0; i < BattleManager.TotalUnit % BattleManager.UnitPerBar - 123; i++ )
 					distance = new Vector3( distance.x + ( BattleManager.PointNow + GameSettings.CharacterDistance * -1f - distance.x ) / 2f, distance.y, distance.z );
 			}
-			else if( BattleManager.TotalUnit % 128 <= 3 && BattleManager.Bar % 2 == 0 ) {
+			else if( BattleManager.TotalUnit % BattleManager.UnitPerBar <= 3 && BattleManager.Bar % 2 == 0 ) {
 				distance = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance * 1f, 0f, 0f );
-				for( int i=0; i < BattleManager.TotalUnit % 128 + 1 + 4; i++ )
+				for( int i=0; i < BattleManager.TotalUnit % BattleManager.UnitPerBar + 1 + 4; i++ )
 					distance = new Vector3( distance.x + ( BattleManager.PointNow + GameSettings.CharacterDistance * -1f - distance.x ) / 2f, distance.y, distance.z );
 			}
 			else if( BattleManager.Bar % 2 == 0 ) {
@@ -1218,8 +1218,8 @@ public class BattleObject : MonoBehaviour {
 				// Over the first 4 beats of BarEnd, k = Beat * 16 + Unit runs from 0 to 63. The
 				// camera x slides from 63/64 of PointNow to 0, and the size grows as 4.5 +
 				// 0.140625 * (k + 1), reaching 13.5 at k = 63.
-				gameObject.transform.position = new Vector3( BattleManager.PointNow / 64f * ( 63 - BattleManager.Beat * 16 - BattleManager.Unit ), 0f, 0 );
-				Camera.orthographicSize = 4.5f + 0.140625f * ( 1 + BattleManager.Beat * 16 + BattleManager.Unit );
+				gameObject.transform.position = new Vector3( BattleManager.PointNow / 64f * ( 63 - BattleManager.Beat * BattleManager.UnitPerBeat - BattleManager.Unit ), 0f, 0 );
+				Camera.orthographicSize = 4.5f + 0.140625f * ( 1 + BattleManager.Beat * BattleManager.UnitPerBeat + BattleManager.Unit );
 			}
 			else if( BattleManager.Beat == 4 ) {
 				if( BattleManager.AfterEnd <= 59 ) {
