@@ -1077,7 +1077,7 @@ public class BattleManager : MonoBehaviour {
 			|| (Bar == BarEnd && Beat == 3 && Unit <= 7)
 		) {
 			if (Unit >= 0 && Unit <= 7) {
-				StretchCharacter = 1f / 16;
+				StretchCharacter = GameSettings.CharacterStretchMaxNeutral;
 				for (int p = 0; p < Unit; p++) {
 					StretchCharacter = StretchCharacter + (0f - StretchCharacter) / 2f;
 				}
@@ -1139,19 +1139,19 @@ public class BattleManager : MonoBehaviour {
 								// Each bar is 128 units and each beat 16, so slot q starts at
 								// 128*p + (q/2)*16, plus 8 for the second slot. For example bar 2,
 								// slot 5 starts at 256 + 32 + 8 = 296.
-								MotionStart [p % 2] = 128 * p + (q / 2) * 16;
+								MotionStart [p % 2] = UnitPerBar * p + (q / 2) * UnitPerBeat;
 							} else if (q % 2 == 1) {
 								MotionType [p % 2] = LogNote [Level [p % 2], 16 * p + q] / 10;
-								MotionStart [p % 2] = 128 * p + (q / 2) * 16 + 8;
+								MotionStart [p % 2] = UnitPerBar * p + (q / 2) * UnitPerBeat + 8;
 							}
 						}
 						if (LogNote [Level [p % 2], 16 * p + q] >= 10 && LogNote [Level [p % 2], 16 * p + q] % 10 != 0) {
 							if (q % 2 == 0) {
 								DamageType [p % 2] = LogNote [Level [p % 2], 16 * p + q] % 10;
-								DamageStart [p % 2] = 128 * p + (q / 2) * 16;
+								DamageStart [p % 2] = UnitPerBar * p + (q / 2) * UnitPerBeat;
 							} else if (q % 2 == 1) {
 								DamageType [p % 2] = LogNote [Level [p % 2], 16 * p + q] % 10;
-								DamageStart [p % 2] = 128 * p + (q / 2) * 16 + 8;
+								DamageStart [p % 2] = UnitPerBar * p + (q / 2) * UnitPerBeat + 8;
 							}
 							LogScore [p] += GameSettings.ScorePerTurnMax / NumberOfNote (Level [p % 2], p) / 20 * GameSettings.ScoreRate [Level [p % 2], LogNote [Level [p % 2], 16 * p + q] % 10 - 1]; //最大得点をノーツ数で分け、20分割した上でノートタイプ別の倍率を掛けて足す
 						}
@@ -1197,19 +1197,19 @@ public class BattleManager : MonoBehaviour {
 									if (LogNote [Level [q], 16 * Bar + (r)] >= 10) {
 										if (r % 2 == 0) {
 											MotionType [q] = LogNote [Level [q], 16 * Bar + (r)] / 10; //十の位のモーション
-											MotionStart [q] = 128 * Bar + (r / 2) * 16; //release action early on 128 note
+											MotionStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat; //release action early on 128 note
 										} else if (r % 2 == 1) {
 											MotionType [q] = LogNote [Level [q], 16 * Bar + (r)] / 10;
-											MotionStart [q] = 128 * Bar + (r / 2) * 16  + 8; //release action early on 128 note
+											MotionStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat  + 8; //release action early on 128 note
 										}
 									}
 									if (LogNote [Level [q], 16 * Bar + (r)] >= 10 && LogNote [Level [q], 16 * Bar + (r)] % 10 != 0) {
 										if (r % 2 == 0) {
 											DamageType [q] = LogNote [Level [q], 16 * Bar + (r)] % 10; //一の位のノートタイプ
-											DamageStart [q] = 128 * Bar + (r / 2) * 16; //release damage early on 128 note
+											DamageStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat; //release damage early on 128 note
 										} else if (r % 2 == 1) {
 											DamageType [q] = LogNote [Level [q], 16 * Bar + (r)] % 10;
-											DamageStart [q] = 128 * Bar + (r / 2) * 16 + 8; //release damage early on 128 note
+											DamageStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat + 8; //release damage early on 128 note
 										}
 										LogScore [Bar] += GameSettings.ScorePerTurnMax / NumberOfNote (Level [q], Bar) / 20 * GameSettings.ScoreRate [Level [q], LogNote [Level [q], 16 * Bar + (r)] % 10 - 1]; //最大得点をノーツ数で分け、20分割した上でノートタイプ別の倍率を掛けて足す
 									}
@@ -1224,19 +1224,19 @@ public class BattleManager : MonoBehaviour {
 									if (LogNote [Level [q], 16 * Bar + (r)] >= 10) {
 										if (r % 2 == 0) {
 											MotionType [q] = LogNote [Level [q], 16 * Bar + (r)] / 10; //十の位のモーション
-											MotionStart [q] = 128 * Bar + (r / 2) * 16; //release action early on 128 note
+											MotionStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat; //release action early on 128 note
 										} else if (r % 2 == 1) {
 											MotionType [q] = LogNote [Level [q], 16 * Bar + (r)] / 10;
-											MotionStart [q] = 128 * Bar + (r / 2) * 16  + 8; //release action early on 128 note
+											MotionStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat  + 8; //release action early on 128 note
 										}
 									}
 									if (LogNote [Level [q], 16 * Bar + (r)] >= 10 && LogNote [Level [q], 16 * Bar + (r)] % 10 != 0) {
 										if (r % 2 == 0) {
 											DamageType [q] = LogNote [Level [q], 16 * Bar + (r)] % 10; //一の位のノートタイプ
-											DamageStart [q] = 128 * Bar + (r / 2) * 16; //release damage early on 128 note
+											DamageStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat; //release damage early on 128 note
 										} else if (r % 2 == 1) {
 											DamageType [q] = LogNote [Level [q], 16 * Bar + (r)] % 10;
-											DamageStart [q] = 128 * Bar + (r / 2) * 16 + 8; //release damage early on 128 note
+											DamageStart [q] = UnitPerBar * Bar + (r / 2) * UnitPerBeat + 8; //release damage early on 128 note
 										}
 										LogScore [Bar] += GameSettings.ScorePerTurnMax / NumberOfNote (Level [q], Bar) / 20 * GameSettings.ScoreRate [Level [q], LogNote [Level [q], 16 * Bar + (r)] % 10 - 1]; //最大得点をノーツ数で分け、20分割した上でノートタイプ別の倍率を掛けて足す
 									}
