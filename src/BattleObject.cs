@@ -1051,8 +1051,8 @@ public class BattleObject : MonoBehaviour {
 	}
 
 	void EffectUpdate() {
-		if( Side == 0 ) gameObject.transform.position = new Vector3( BattleManager.PointNow - 2.5f, 0, 0f );
-		if( Side == 1 ) gameObject.transform.position = new Vector3( BattleManager.PointNow + 2.5f, 0, 0f );
+		if( Side == 0 ) gameObject.transform.position = new Vector3( BattleManager.PointNow - GameSettings.CharacterDistance, 0, 0f );
+		if( Side == 1 ) gameObject.transform.position = new Vector3( BattleManager.PointNow + GameSettings.CharacterDistance, 0, 0f );
 		if( BattleManager.Bar % 2 == Side) SpriteRenderer.sortingOrder = 4; else SpriteRenderer.sortingOrder = 3;
 		if( BattleManager.DamageType[ OtherSide ] != 0 && BattleManager.TotalUnit - BattleManager.DamageStart[ OtherSide ] <= 11 ) {
 			// The effect sprite follows the attacker's MotionType, indexed from 0, so MotionType
