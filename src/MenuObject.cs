@@ -290,7 +290,7 @@ public class MenuObject : MonoBehaviour {
     /// Order has to match the nine columns of GameSettings.KeyConfig per player. The key-config
     /// listings label column i with entry i.
     /// </summary>
-    private string[] KeyRoll = { "技1と決定", "技2と取消", "技3", "技4", "中断", "上", "下", "左", "右" };
+    private string[] KeyRoles = { "技1と決定", "技2と取消", "技3", "技4", "中断", "上", "下", "左", "右" };
     /// <summary>
     /// Indexed directly by the stage gallery cursor (Item0p 0–7). The first line of each entry is
     /// the stage name and the rest is its description.
@@ -409,19 +409,19 @@ public class MenuObject : MonoBehaviour {
     }
     void CommonTextLeftUpdate()
     {
-        string str = string.Empty;
+        string networkState = string.Empty;
         // Appended only after news has been received. The leading space separates it from the
         // build target in the joined string.
-        if (GameSettings.NewsReceived) str = " Network OK";
+        if (GameSettings.NewsReceived) networkState = " Network OK";
         // Only the two listed build types write the text. Any other build type leaves whatever
         // text the object had.
         if (GameSettings.BuildType == GameSettings.BuildTypeEnum.None)
         {
-            Text.text = GameSettings.Version + " " + GameSettings.BuildTarget + str;
+            Text.text = GameSettings.Version + " " + GameSettings.BuildTarget + networkState;
         }
         else if (GameSettings.BuildType == GameSettings.BuildTypeEnum.Trial)
         {
-            Text.text = GameSettings.Version + " Trial " + GameSettings.BuildTarget + str;
+            Text.text = GameSettings.Version + " Trial " + GameSettings.BuildTarget + networkState;
         }
     }
 
@@ -2009,13 +2009,13 @@ public class MenuObject : MonoBehaviour {
                 for (int i = 0; i < 9; i++)
                 {
                     if (GameSettings.KeyConfig[0, i] == 0)
-                    { str = str + KeyRoll[i] + " 未設定\n"; }
+                    { str = str + KeyRoles[i] + " 未設定\n"; }
                     else if (GameSettings.KeyConfig[0, i] >= 1 && GameSettings.KeyConfig[0, i] <= 322)
-                    { str = str + KeyRoll[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[0, i] + "\n"; }
+                    { str = str + KeyRoles[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[0, i] + "\n"; }
                     else if (GameSettings.KeyConfig[0, i] >= 350 && GameSettings.KeyConfig[0, i] <= 509)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + ((GameSettings.KeyConfig[0, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[0, i] - 350) % 20) + "\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + ((GameSettings.KeyConfig[0, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[0, i] - 350) % 20) + "\n"; }
                     else if (GameSettings.KeyConfig[0, i] >= 1000)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + (GameSettings.KeyConfig[0, i] - 1000) / 100 + "の方向\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + (GameSettings.KeyConfig[0, i] - 1000) / 100 + "の方向\n"; }
                 }
                 Text.text = str;
             }
@@ -2028,13 +2028,13 @@ public class MenuObject : MonoBehaviour {
                 for (int i = 0; i < 9; i++)
                 {
                     if (GameSettings.KeyConfig[0, i] == 0)
-                    { str = str + KeyRoll[i] + " 未設定\n"; }
+                    { str = str + KeyRoles[i] + " 未設定\n"; }
                     else if (GameSettings.KeyConfig[0, i] >= 1 && GameSettings.KeyConfig[0, i] <= 322)
-                    { str = str + KeyRoll[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[0, i] + "\n"; }
+                    { str = str + KeyRoles[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[0, i] + "\n"; }
                     else if (GameSettings.KeyConfig[0, i] >= 350 && GameSettings.KeyConfig[0, i] <= 509)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + ((GameSettings.KeyConfig[0, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[0, i] - 350) % 20) + "\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + ((GameSettings.KeyConfig[0, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[0, i] - 350) % 20) + "\n"; }
                     else if (GameSettings.KeyConfig[0, i] >= 1000)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + (GameSettings.KeyConfig[0, i] - 1000) / 100 + "の方向\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + (GameSettings.KeyConfig[0, i] - 1000) / 100 + "の方向\n"; }
                 }
                 Text.text = str;
             }
@@ -2046,13 +2046,13 @@ public class MenuObject : MonoBehaviour {
                 for (int i = 0; i < 9; i++)
                 {
                     if (GameSettings.KeyConfig[1, i] == 0)
-                    { str = str + KeyRoll[i] + " 未設定\n"; }
+                    { str = str + KeyRoles[i] + " 未設定\n"; }
                     else if (GameSettings.KeyConfig[1, i] >= 1 && GameSettings.KeyConfig[1, i] <= 322)
-                    { str = str + KeyRoll[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[1, i] + "\n"; }
+                    { str = str + KeyRoles[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[1, i] + "\n"; }
                     else if (GameSettings.KeyConfig[1, i] >= 350 && GameSettings.KeyConfig[1, i] <= 509)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + ((GameSettings.KeyConfig[1, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[1, i] - 350) % 20) + "\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + ((GameSettings.KeyConfig[1, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[1, i] - 350) % 20) + "\n"; }
                     else if (GameSettings.KeyConfig[1, i] >= 1000)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + (GameSettings.KeyConfig[1, i] - 1000) / 100 + "の方向\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + (GameSettings.KeyConfig[1, i] - 1000) / 100 + "の方向\n"; }
                 }
                 Text.text = str;
             }
@@ -2083,13 +2083,13 @@ public class MenuObject : MonoBehaviour {
                 for (int i = 0; i < 9; i++)
                 {
                     if (GameSettings.KeyConfig[1, i] == 0)
-                    { str = str + KeyRoll[i] + " 未設定\n"; }
+                    { str = str + KeyRoles[i] + " 未設定\n"; }
                     else if (GameSettings.KeyConfig[1, i] >= 1 && GameSettings.KeyConfig[1, i] <= 322)
-                    { str = str + KeyRoll[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[1, i] + "\n"; }
+                    { str = str + KeyRoles[i] + " キーボードの" + (KeyCode)GameSettings.KeyConfig[1, i] + "\n"; }
                     else if (GameSettings.KeyConfig[1, i] >= 350 && GameSettings.KeyConfig[1, i] <= 509)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + ((GameSettings.KeyConfig[1, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[1, i] - 350) % 20) + "\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + ((GameSettings.KeyConfig[1, i] - 350) / 20 + 1) + "のボタン" + ((GameSettings.KeyConfig[1, i] - 350) % 20) + "\n"; }
                     else if (GameSettings.KeyConfig[1, i] >= 1000)
-                    { str = str + KeyRoll[i] + " ゲームパッド" + (GameSettings.KeyConfig[1, i] - 1000) / 100 + "の方向\n"; }
+                    { str = str + KeyRoles[i] + " ゲームパッド" + (GameSettings.KeyConfig[1, i] - 1000) / 100 + "の方向\n"; }
                 }
                 Text.text = str;
             }
@@ -2286,12 +2286,12 @@ public class MenuObject : MonoBehaviour {
             {
                 // Item0p here is the key-config step 0–8, naming the action whose key is being
                 // asked for.
-                Text.text = "「1Pの" + KeyRoll[MenuManager.Item0p] + "」として使いたいキーを押してください。";
+                Text.text = "「1Pの" + KeyRoles[MenuManager.Item0p] + "」として使いたいキーを押してください。";
             }
 
             if (MenuManager.Page == MenuManager.PageEnum.KeyConfig2)
             {
-                Text.text = "「2Pの" + KeyRoll[MenuManager.Item0p] + "」として使いたいキーを押してください。";
+                Text.text = "「2Pの" + KeyRoles[MenuManager.Item0p] + "」として使いたいキーを押してください。";
             }
 
             if (MenuManager.Page == MenuManager.PageEnum.TutorialConfirm)
@@ -2584,26 +2584,26 @@ public class MenuObject : MonoBehaviour {
         {
             // Starts as an empty array. A page in the list above without its own entries below
             // would index an empty array.
-            string[] siji = new string[] { };
+            string[] descriptions = new string[] { };
             if (MenuManager.Page == MenuManager.PageEnum.Index)
             {
                 if (GameSettings.BuildType == GameSettings.BuildTypeEnum.None)
-                    siji = new string[] { "次々現れるAIキャラクターと対戦！\n全7戦を勝ち抜き最強を目指せ！", "キャラクター、トラック、ルールを自由に選んで対戦！\nプレイヤー同士での対戦もこちらから！", "リーグファイトをクリアしてギャラリーを解禁！\nキャラクターの技をじっくり鑑賞できる！", "リズムを身体で覚えて強くなろう！\n対戦時に流れるトラックをじっくり聞き込める！", "インターネット経由でどんどん増える小ネタ集！\nPFニュースのバックナンバーをまとめ読み！", "ゲーム全体の設定を変更！\n自分好みのPFに調整だ！" };
+                    descriptions = new string[] { "次々現れるAIキャラクターと対戦！\n全7戦を勝ち抜き最強を目指せ！", "キャラクター、トラック、ルールを自由に選んで対戦！\nプレイヤー同士での対戦もこちらから！", "リーグファイトをクリアしてギャラリーを解禁！\nキャラクターの技をじっくり鑑賞できる！", "リズムを身体で覚えて強くなろう！\n対戦時に流れるトラックをじっくり聞き込める！", "インターネット経由でどんどん増える小ネタ集！\nPFニュースのバックナンバーをまとめ読み！", "ゲーム全体の設定を変更！\n自分好みのPFに調整だ！" };
                 else if (GameSettings.BuildType == GameSettings.BuildTypeEnum.Trial)
-                    siji = new string[] { "次々現れるAIキャラクターと対戦！\n全7戦を勝ち抜き最強を目指せ！\n(体験版では選択できません)", "キャラクター、トラック、ルールを自由に選んで対戦！\nプレイヤー同士での対戦もこちらから！", "リーグファイトをクリアしてギャラリーを解禁！\nキャラクターの技をじっくり鑑賞できる！\n(体験版では選択できません)", "リズムを身体で覚えて強くなろう！\n対戦時に流れるトラックをじっくり聞き込める！\n(体験版では選択できません)", "インターネット経由でどんどん増える小ネタ集！\nPFニュースのバックナンバーをまとめ読み！\n(体験版では選択できません)", "ゲーム全体の設定を変更！\n自分好みのPFに調整だ！" };
+                    descriptions = new string[] { "次々現れるAIキャラクターと対戦！\n全7戦を勝ち抜き最強を目指せ！\n(体験版では選択できません)", "キャラクター、トラック、ルールを自由に選んで対戦！\nプレイヤー同士での対戦もこちらから！", "リーグファイトをクリアしてギャラリーを解禁！\nキャラクターの技をじっくり鑑賞できる！\n(体験版では選択できません)", "リズムを身体で覚えて強くなろう！\n対戦時に流れるトラックをじっくり聞き込める！\n(体験版では選択できません)", "インターネット経由でどんどん増える小ネタ集！\nPFニュースのバックナンバーをまとめ読み！\n(体験版では選択できません)", "ゲーム全体の設定を変更！\n自分好みのPFに調整だ！" };
             }
-            if (MenuManager.Page == MenuManager.PageEnum.FreeOperatorSelect) siji = new string[] { "先攻 1P 後攻 2P で対戦！", "先攻 1P 後攻 AI で対戦！", "先攻 AI 後攻 1P で対戦！", "先攻 AI 後攻 AI で対戦！" };
-            if (MenuManager.Page == MenuManager.PageEnum.FreeFinal) siji = new string[] { "対戦を始めます。", "先攻のレベルの変わり方を決めます。", "後攻のレベルの変わり方を決めます。", "AIの強さを決めます。数字が大きいほど強くなります。", "AIが繰り出す技の種類を決めます。" };
-            if (MenuManager.Page == MenuManager.PageEnum.LeagueFileSelect) siji = new string[] { "進行中のリーグを再開します。", "新しいリーグを始めます。" };
-            if (MenuManager.Page == MenuManager.PageEnum.TutorialOperatorSelect) siji = new string[] { "先攻 1P 後攻 2P で練習します。", "先攻 1P 後攻 AI で練習します。" };
-            if (MenuManager.Page == MenuManager.PageEnum.DataBoxIndex) siji = new string[] { "対戦用のトラックを好きなだけ聴き込める！\nリズムを身体で覚えたら、対戦でも有利になれるはず！", "キャラクターの攻撃をじっくり鑑賞できる！\nこれは別に対戦の役には立たない！", "PFの基本的なルールを実戦形式で練習！", "PFニュースのバックナンバーをまとめて読み返せる！", "" };
-            if (MenuManager.Page == MenuManager.PageEnum.LeagueDifficultySelect) siji = new string[] { "普通のリーグだ！\n通常はこちらを選ぼう！", "普通のリーグでは物足りない人向けのスペシャルなリーグだ！\n果たしてクリアできるか！？" };
-            if (MenuManager.Page == MenuManager.PageEnum.SessionOperatorSelect) siji = new string[] { "先攻 1P 後攻 リプレイデータ で対戦します。", "先攻 リプレイデータ 後攻 1P で対戦します。", "先攻 リプレイデータ 後攻 リプレイデータ で対戦します。" };
-            if (MenuManager.Page == MenuManager.PageEnum.KeyConfigIndex) siji = new string[] { "1Pの設定を変更します。", "2Pの設定を変更します。", "今の設定を確認します。" };
-            if (MenuManager.Page == MenuManager.PageEnum.PreferenceIndex) siji = new string[] { "ウインドウのサイズを変更します。\n(オプションを抜ける時に反映されます。)", "ウインドウのタイプを変更します。\n(オプションを抜ける時に反映されます。)", "操作に使うキーを変更します。" };
+            if (MenuManager.Page == MenuManager.PageEnum.FreeOperatorSelect) descriptions = new string[] { "先攻 1P 後攻 2P で対戦！", "先攻 1P 後攻 AI で対戦！", "先攻 AI 後攻 1P で対戦！", "先攻 AI 後攻 AI で対戦！" };
+            if (MenuManager.Page == MenuManager.PageEnum.FreeFinal) descriptions = new string[] { "対戦を始めます。", "先攻のレベルの変わり方を決めます。", "後攻のレベルの変わり方を決めます。", "AIの強さを決めます。数字が大きいほど強くなります。", "AIが繰り出す技の種類を決めます。" };
+            if (MenuManager.Page == MenuManager.PageEnum.LeagueFileSelect) descriptions = new string[] { "進行中のリーグを再開します。", "新しいリーグを始めます。" };
+            if (MenuManager.Page == MenuManager.PageEnum.TutorialOperatorSelect) descriptions = new string[] { "先攻 1P 後攻 2P で練習します。", "先攻 1P 後攻 AI で練習します。" };
+            if (MenuManager.Page == MenuManager.PageEnum.DataBoxIndex) descriptions = new string[] { "対戦用のトラックを好きなだけ聴き込める！\nリズムを身体で覚えたら、対戦でも有利になれるはず！", "キャラクターの攻撃をじっくり鑑賞できる！\nこれは別に対戦の役には立たない！", "PFの基本的なルールを実戦形式で練習！", "PFニュースのバックナンバーをまとめて読み返せる！", "" };
+            if (MenuManager.Page == MenuManager.PageEnum.LeagueDifficultySelect) descriptions = new string[] { "普通のリーグだ！\n通常はこちらを選ぼう！", "普通のリーグでは物足りない人向けのスペシャルなリーグだ！\n果たしてクリアできるか！？" };
+            if (MenuManager.Page == MenuManager.PageEnum.SessionOperatorSelect) descriptions = new string[] { "先攻 1P 後攻 リプレイデータ で対戦します。", "先攻 リプレイデータ 後攻 1P で対戦します。", "先攻 リプレイデータ 後攻 リプレイデータ で対戦します。" };
+            if (MenuManager.Page == MenuManager.PageEnum.KeyConfigIndex) descriptions = new string[] { "1Pの設定を変更します。", "2Pの設定を変更します。", "今の設定を確認します。" };
+            if (MenuManager.Page == MenuManager.PageEnum.PreferenceIndex) descriptions = new string[] { "ウインドウのサイズを変更します。\n(オプションを抜ける時に反映されます。)", "ウインドウのタイプを変更します。\n(オプションを抜ける時に反映されます。)", "操作に使うキーを変更します。" };
             // Item0p is the row on the current page's menu. Each array must have at least as many
             // entries as that page has rows.
-            Text.text = siji[MenuManager.Item0p];
+            Text.text = descriptions[MenuManager.Item0p];
         }
     }
 
